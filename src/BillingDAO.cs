@@ -1,0 +1,31 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class BillingDAO : GenericDAO {
+	#region ATTRIBUTES
+	[SerializeField] private BillingPackBO[] dataBO;
+	#endregion	
+	#region CONSTRUCTORS
+	public BillingDAO (EconomyBO economyData) : base (economyData) {
+		this.dataBO = economyData.billing_pack;
+	}
+	#endregion
+	
+	#region MAIN METHODS
+	/// <summary>
+	/// Sets up related billing pack. 
+	/// </summary>
+	/// <param name="pack">Pack.</param>
+	public void LoadBillingPack(VirtualCurrencyPack pack) {
+		// Only the first row whose type matches is used. With no match, pack.gain is left
+		// unchanged.
+		BillingPackBO obj = Array.Find<BillingPackBO>(dataBO, x => x.type == (int)pack.type);
+		if (obj != null) {
+			// Enum.Parse is case-sensitive and throws if currency is not the name of a
+			// CurrencyType member.
+			pack.gain = new BillingPack (new Price (obj.amount, (CurrencyType)Enum.Parse(typeof(CurrencyType), obj.currency)));
+		}
+	}
+	#endregion
+} // class

@@ -1,0 +1,51 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class WeaponDAO : GenericDAO {
+	#region ATTRIBUTES
+	[SerializeField] private WeaponGunBO[] 		weaponGunBO;
+	private WeaponThrowableBO[]	weaponThrowableBO;
+	#endregion	
+	#region CONSTRUCTORS
+	public WeaponDAO (EconomyBO economyData) : base (economyData) {
+		this.weaponGunBO = economyData.weapon_gun;
+		this.weaponThrowableBO = economyData.weapon_throwable;
+	}	
+	#endregion
+	#region MAIN METHODS
+	/// <summary>
+	/// Loads the weapon properties.
+	/// </summary>
+	/// <param name="weapon">Weapon.</param>
+	public void LoadGunProperties(GunWeapon weapon) {
+		// Each row with the gun's id becomes one level, and the level index follows the row order
+		// in weapon_gun.
+		WeaponGunBO[] array = Array.FindAll<WeaponGunBO>(weaponGunBO, x => x.id == weapon.id);
+		if (array != null) {
+			GunWeaponLevelData[] levels = new GunWeaponLevelData[array.Length];
+			for (int i = 0, j = array.Length; i < j; i++) {
+				// Gun level prices are always hard currency.
+				levels[i] = new GunWeaponLevelData(array[i].damagePerShot,  array[i].range, array[i].bullets, new Price(array[i].price, CurrencyType.HARD), array[i].statusDamage, array[i].statusReached, array[i].statusSpeed, array[i].statusBullets);
+			}
+			weapon.SetLevels(levels);
+		}
+	}
+	/// <summary>
+	/// Loads the throwable properties.
+	/// </summary>
+	/// <param name="weapon">Weapon.</param>
+	public void LoadThrowableProperties(ThrowableWeapon weapon) {
+		// Throwables follow the same rule: matching rows become levels in file order, and no match
+		// sets an empty levels array.
+		WeaponThrowableBO[] array = Array.FindAll<WeaponThrowableBO>(weaponThrowableBO, x => x.id == weapon.id);
+		if (array != null) {
+			ThrowableWeaponLevelData[] levels = new ThrowableWeaponLevelData[array.Length];
+			for (int i = 0, j = array.Length; i < j; i++) {
+				levels[i] = new ThrowableWeaponLevelData(array[i].damagePerShot,  array[i].range, array[i].bullets, new Price(array[i].price, CurrencyType.HARD),  array[i].statusDamage, array[i].statusBullets);
+			}
+			weapon.SetLevels(levels);
+		}
+	}
+	#endregion
+} // class
