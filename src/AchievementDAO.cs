@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using EasyMobile;
 
 [Serializable]
 public class AchievementDAO : GenericDAO

@@ -23,10 +23,10 @@ public class AdsPlayerManager : Singleton<AdsPlayerManager>
 	/// </summary>
 	public float secondsBetweenAds => Singleton<ManagerBilling>.instance.HasBuyRemoveAds ? -1 : currentAdsPlayer.secondsBetweenAds;
 
-	public ADS_TYPE_CONTROLLER nextType(bool checkAdsPlayerType)
+	public ADS_TYPE_CONTROLLER nextType(bool bannerType)
 	{
 		// When false, the ad-removal purchase is ignored.
-		if (checkAdsPlayerType)
+		if (bannerType)
 		{
 			return Singleton<ManagerBilling>.instance.HasBuyRemoveAds
 				? ADS_TYPE_CONTROLLER.NONE

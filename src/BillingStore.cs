@@ -1,5 +1,4 @@
 using System;
-using SwordAndSisters;
 using UnityEngine;
 
 [Serializable]

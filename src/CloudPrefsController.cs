@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using ArabianNights;
 using System;
 
 using System.Collections.Generic;

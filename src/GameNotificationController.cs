@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using com.ootii.Messages;
 using UnityEngine;
 
 public partial class GameNotificationController : Singleton<GameNotificationController>

@@ -32,6 +32,7 @@ public class ManagerAds : Singleton<ManagerAds>
     private void OnEnable()
     {
         BillingEvents.OnRemoveAdsPurchased += OnRemoveAdsPurchased;
+        SceneLoader.OnMainSceneLoaded += OnMainSceneLoaded;
         GamePlayEvents.OnGameStart += HideAdBanner;
         GamePlayEvents.OnGameReload += HideAdBanner;
         GamePlayEvents.OnGameOver += OnGameOver;
@@ -47,6 +48,7 @@ public class ManagerAds : Singleton<ManagerAds>
     void OnDisable()
     {
         BillingEvents.OnRemoveAdsPurchased -= OnRemoveAdsPurchased;
+        SceneLoader.OnMainSceneLoaded -= OnMainSceneLoaded;
         GamePlayEvents.OnGameStart -= HideAdBanner;
         GamePlayEvents.OnGameReload -= HideAdBanner;
         GamePlayEvents.OnGameOver -= OnGameOver;

@@ -4,24 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 
-public enum AudioGroup
-{
-	MASTER,
-	MUSIC,
-	FX,
-	GAMEPLAY_FX,
-	UI
-}
-
-//This enum is used to play custom gameplay fx. Example gut fx, blood fx should hace its onw channel. stereo fx, multiples enemies fx
-//shoul be play at the same and i need to control it on the audioSource component
-public enum AudioGroup_Gameplay
-{
-	NONE,
-	GAMEPLAY_ENEMY_FX,
-	GAMEPLAY_PICKED_FX
-}
-
 /// <summary>
 /// Owns the mixer, the group controllers and pools of AudioSources; clips play on the first idle
 /// source of a pool.

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using EasyMobile;
 
 /// <summary>
 /// Keeps five mission groups. Each gameplay event advances every unfinished mission in its group by

@@ -1,5 +1,4 @@
 using System;
-using com.ootii.Messages;
 using UnityEngine;
 
 /// <summary>
