@@ -20,6 +20,9 @@ public class CustomAd
     }
 }
 
+public delegate void OnCustomAdsBannerCallBack();
+public delegate void OnCustomAdsPopUpCallBack();
+
 /// <summary>
 /// In-house ads built from NGUI prefabs. Each panel is instantiated once under the current UI root
 /// and then only shown and hidden.

@@ -12,7 +12,7 @@ public partial class GameNotificationController : Singleton<GameNotificationCont
     {
         get
         {
-            return null;
+            return UIRootController.currentUIRoot;
         }
     }
 

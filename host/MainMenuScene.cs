@@ -1,0 +1,59 @@
+using UnityEngine;
+using static Build;
+
+/// <summary>
+/// 1MainMenu: the managers whose OnEnable reads the economy data (loaded once EconomyManager has
+/// started), then the menu: GUIWdMainController with its six panels, its buttons, the coins, the
+/// testing panel and the billing popups.
+/// </summary>
+public static class MainMenuScene
+{
+	public static void Build()
+	{
+		Add<ManagerSuit>(Go("ManagerSuit"));
+		Add<ManagerWeapon>(Go("ManagerWeapon"));
+		Add<ManagerEnemy>(Go("ManagerEnemy"));
+		Add<ManagerScore>(Go("ManagerScore"));
+		Add<ManagerDailyGift>(Go("ManagerDailyGift"));
+		Add<ManagerTutorial>(Go("ManagerTutorial"));
+		Add<GameNotificationController>(Go("GameNotificationController"), g => g.pnNotification = Popups.Notification());
+		Add<ManagerAds>(Go("ManagerAds"), a =>
+		{
+			a.pnInterstitialPurchase = Prefab<GUIWdCustomAds>("pnCustomAds");
+			a.pnBanner = Prefab<GUIWdCustomBanner>("pnCustomBanner");
+			a.pnNoAdsAvailable = Prefab("pnNoAdsAvailable", p => Add<GUIWdClosePopUp>(p, c => { c.pnPopUp = p; Label("lblMessage", p, "No videos left today"); }));
+		});
+		Add<ManagerTime>(Go("ManagerTime"));
+
+		GameObject cam = UIRoot();
+		Popups.Billing(cam);
+		GameObject menu = Go("MainMenu", cam);
+		GameObject main = Go("panelMain", menu);
+		Add<GUICoinInfo>("Coins", main, c => c.type = CurrencyType.HARD);
+		GameObject buttons = Go("Buttons", main);
+		Add<GUIWdMainController>(menu, m =>
+		{
+			m.panelMain = main;
+			m.panelArsenal = MenuArsenal.Build(menu);
+			m.panelAchievement = MenuAchievements.Build(menu);
+			m.panelShop = MenuShop.Build(menu);
+			m.panelWatchVideo = Go("panelWatchVideo", menu);
+			Add<GUIWdCoinsByVideo>("wdCoinsByVideo", m.panelWatchVideo);
+			m.panelConfiguration = MenuConfiguration.Build(menu);
+			m.btnBack = Go("btnBack", menu);
+			m.btnPlay = Button(buttons, "btnPlay", "PLAY");
+			m.btnArsenal = Button(buttons, "btnArsenal", "ARSENAL");
+			m.btnShop = Button(buttons, "btnShop", "SHOP");
+			m.btnConfiguration = Button(buttons, "btnConfiguration", "SETTINGS");
+			m.btnDailyGift = Go("btnDailyGift", buttons);
+		});
+		Add<GUIWdTesting>("Testing", cam);
+	}
+
+	static GUIBtnController Button(GameObject parent, string name, string caption)
+	{
+		GUIBtnController b = Add<GUIBtnController>(name, parent);
+		Label("lblCaption", b.gameObject, caption);
+		return b;
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Graphics quality, saved by name.
+/// </summary>
+public enum Quality
+{
+	HIGH
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A reward handed to the player when a mission, achievement or gift is claimed.
+/// </summary>
+public interface Rewards
+{
+	void Give();
+}

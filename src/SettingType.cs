@@ -1,0 +1,9 @@
+/// <summary>
+/// The settings a setting row toggles.
+/// </summary>
+public enum SettingType
+{
+	MUSIC,
+	EFFECTS,
+	NOTIFICATIONS
+}

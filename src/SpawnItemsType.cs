@@ -1,0 +1,9 @@
+/// <summary>
+/// What a spawner makes.
+/// </summary>
+public enum SpawnItemsType
+{
+	Enemy,
+	Goods,
+	Weapon
+}

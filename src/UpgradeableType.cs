@@ -1,0 +1,9 @@
+/// <summary>
+/// The kinds of upgradeable items.
+/// </summary>
+public enum UpgradeableType
+{
+	GUN,
+	SUIT,
+	THROWABLE
+}

@@ -1,0 +1,17 @@
+// Stand-in for NGUI's TweenAlpha: tweens the alpha of the widget or panel on the same object.
+using UnityEngine;
+
+public class TweenAlpha : UITweener
+{
+    public float from = 1f;
+    public float to = 1f;
+
+    protected override void OnUpdate(float factor)
+    {
+        float value = Mathf.Lerp(from, to, factor);
+        UIWidget widget = GetComponent<UIWidget>();
+        if (widget != null) widget.alpha = value;
+        UIPanel panel = GetComponent<UIPanel>();
+        if (panel != null) panel.alpha = value;
+    }
+}
