@@ -10,9 +10,9 @@ public static class MainMenuScene
 {
 	public static void Build()
 	{
-		Add<ManagerSuit>(Go("ManagerSuit"));
+		Add<ManagerSuit>(Go("ManagerSuit"), MenuArsenal.Suits);
 		Add<ManagerWeapon>(Go("ManagerWeapon"));
-		Add<ManagerEnemy>(Go("ManagerEnemy"));
+		Add<ManagerEnemy>(Go("ManagerEnemy"), MenuArsenal.Enemies);
 		Add<ManagerScore>(Go("ManagerScore"));
 		Add<ManagerDailyGift>(Go("ManagerDailyGift"));
 		Add<ManagerTutorial>(Go("ManagerTutorial"));

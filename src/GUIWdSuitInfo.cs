@@ -88,7 +88,7 @@ public class GUIWdSuitInfo : MonoBehaviour
 			DrawUnequip();
 		}		
 		
-		RefreshCurrency();
+		Refresh();
 		
 		SuitLevelData previous = element.previousLevelData;
 		SuitLevelData current = element.currentLevelData;
