@@ -37,13 +37,7 @@ public static class Scenes
 	static void StartScene()
 	{
 		GameObject prefs = Go("ManagerPlayerPrefs");
-		Add<ManagerPlayerPrefs>(prefs, m =>
-		{
-			m.wdCloudConflict = Prefab<GUIWdCloudConflict>("wdCloudConflict");
-			m.wdOverriteData = Prefab<GUIWdOverrideCloudData>("wdOverriteData");
-			m.wdLoginCanceled = Prefab("wdLoginCanceled", p => Label("lblMessage", p, "Sign-in cancelled"));
-			m.wdCloudConflictBetweenAccounts = Prefab<GUIWdCloudConflictUser>("wdCloudConflictBetweenAccounts");
-		});
+		Add<ManagerPlayerPrefs>(prefs, CloudDialogs.Set);
 		// CloudManager hides Singleton's Awake, so it rides on an object that survives scene loads.
 		prefs.AddComponent<CloudManager>();
 		Add<EconomyManager>(Go("EconomyManager"), e => Set(e, "economyJSONString", Resources.Load<TextAsset>("Economy").text));
