@@ -259,15 +259,10 @@ public class AdmobController : IAds
     {
     }
 
-    /// <summary>
-    /// isRewardedShow is set on every load, including preloads after closing, so ManagerAds counts
-    /// one daily rewarded view per load rather than per view.
-    /// </summary>
     private void HandleInterstitialIncentivizeLoaded(object sender, EventArgs e)
     {
-        isRewardedShow = true;
         if (isRewardedRequestByUser)
-            rewardBasedVideo.Show();
+            ShowAdVideoWithPostProcess();
 
         isVideShowStart = AdsState.ADS_SHOWING;
         isRewardedRequestByUser = false;
@@ -275,6 +270,7 @@ public class AdmobController : IAds
 
     public void ShowAdVideoWithPostProcess()
     {
+        isRewardedShow = true;
         rewardBasedVideo.Show();
     }
 }

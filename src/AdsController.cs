@@ -65,7 +65,7 @@ public class AdsController
     }
 
     /// <summary>
-    /// AdMob counts rewarded views through the load flag. The custom and default paths count them
+    /// AdMob counts rewarded views through its show flag. The custom and default paths count them
     /// here instead, so each path counts once.
     /// </summary>
     public void ShowAdVideoWithPosProcess(ADS_TYPE_CONTROLLER adsType, DoSomethingOnCloseAds doSomethingOnCloseAds)

@@ -71,8 +71,8 @@ public class AdsPlayerManager : Singleton<AdsPlayerManager>
 
 		// Picks the first tier whose days exceed the day count, so tiers must stay sorted by
 		// ascending days. With the default table, days 0–1 use the first tier and day 3 the
-		// second.
-		currentAdsPlayer = Array.Find(adsPlayer, x => x.days > currentDay);
+		// second; past the last tier the last one stays.
+		currentAdsPlayer = Array.Find(adsPlayer, x => x.days > currentDay) ?? adsPlayer[adsPlayer.Length - 1];
 
 		this.Save();
 	}
@@ -90,6 +90,6 @@ public class AdsPlayerManager : Singleton<AdsPlayerManager>
 
 		currentDay = Singleton<ManagerPlayerPrefs>.instance.GetInt(PLAYER_PREFS_KEY, 0);
 
-		currentAdsPlayer = Array.Find(adsPlayer, x => x.days > currentDay);
+		currentAdsPlayer = Array.Find(adsPlayer, x => x.days > currentDay) ?? adsPlayer[adsPlayer.Length - 1];
 	}
 }

@@ -75,8 +75,10 @@ public class ManagerAds : Singleton<ManagerAds>
 
     public void LoadAdBanner()
     {
-        mustHaveBanner = true;
-        adsController.LoadAdBanner(Singleton<AdsPlayerManager>.instance.nextType(bannerType: true));
+        ADS_TYPE_CONTROLLER type = Singleton<AdsPlayerManager>.instance.nextType(bannerType: true);
+        mustHaveBanner = type == ADS_TYPE_CONTROLLER.ADMOB;
+        adsController.HideAdBanner();
+        adsController.LoadAdBanner(type);
     }
 
     /// <summary>
