@@ -41,11 +41,13 @@ public static class MainMenuScene
 			Add<GUIWdCoinsByVideo>("wdCoinsByVideo", m.panelWatchVideo);
 			m.panelConfiguration = MenuConfiguration.Build(menu);
 			m.btnBack = Go("btnBack", menu);
+			Label("lblCaption", m.btnBack, "BACK");
 			m.btnPlay = Button(buttons, "btnPlay", "PLAY");
 			m.btnArsenal = Button(buttons, "btnArsenal", "ARSENAL");
 			m.btnShop = Button(buttons, "btnShop", "SHOP");
 			m.btnConfiguration = Button(buttons, "btnConfiguration", "SETTINGS");
 			m.btnDailyGift = Go("btnDailyGift", buttons);
+			Label("lblCaption", m.btnDailyGift, "GIFT");
 		});
 		Add<GUIWdTesting>("Testing", cam);
 	}

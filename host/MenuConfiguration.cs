@@ -1,7 +1,8 @@
 using UnityEngine;
 using static Build;
 
-/// <summary>The configuration panel: a GUIWdSettingController row for music, effects and notifications.</summary>
+/// <summary>The configuration panel: a GUIWdSettingController row for music, effects and notifications
+/// (icon glyph Y/X, ON/OFF state text, title; tap ROW ChangeSetting toggles it).</summary>
 public static class MenuConfiguration
 {
 	public static GameObject Build(GameObject parent)
@@ -17,6 +18,6 @@ public static class MenuConfiguration
 	{
 		s.soundType = type;
 		s.lbTitle = Label("lbTitle", s.gameObject, name);
-		s.state = new SettingState { nameOn = "Y", nameOff = "X" };
+		s.state = new SettingState { icon = Label("lblIcon", s.gameObject, ""), state = Label("lblState", s.gameObject, ""), nameOn = "Y", nameOff = "X" };
 	});
 }

@@ -72,7 +72,7 @@ public static class Program
 		return string.Empty;
 	}
 
-	/// <summary>The active UI: each active label's path and text, each active sprite's name, the AdMob banner.</summary>
+	/// <summary>The active UI: each active label's path and text, each active sprite's name, the AdMob banner, the mixer levels and the music playing.</summary>
 	public static string Show()
 	{
 		StringBuilder sb = new StringBuilder();
@@ -87,6 +87,10 @@ public static class Program
 			}
 		}
 		if (BannerView.list.Exists(b => b.visible)) sb.Append("(AdMob banner shown)\n");
+		ManagerAudio audio = Singleton<ManagerAudio>.instance;
+		if (audio != null) sb.Append("(audio dB: ").Append(string.Join(", ", new[] { "MasterVol", "MusicVol", "FxVol", "GameplayFxVol", "UiVol" }
+			.Select(n => n + " " + (audio.masterMixer.GetFloat(n, out float db) ? db.ToString("0.#", CultureInfo.InvariantCulture) : "-"))))
+			.Append("; music: ").Append(string.Join(" ", audio.musicAudioSource.Where(s => s.isPlaying).Select(s => s.clip.name).DefaultIfEmpty("none"))).Append(")\n");
 		return sb.ToString();
 	}
 

@@ -105,8 +105,9 @@ public class AudioGroupController :MonoBehaviour {
 			// Muting here saves 0 as the stored level, so a restart comes back silent; lastVol
 			// keeps the level for unmuting.
 			if(!muted){
-				lastVol = Singleton<ManagerPlayerSettings>.instance.GetAudioGroupVol(this);
+				float vol = Singleton<ManagerPlayerSettings>.instance.GetAudioGroupVol(this);
 				SetVol( 0f );
+				lastVol = vol;
 				muted = true;
 			}
 			else{

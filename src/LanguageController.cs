@@ -1,20 +1,19 @@
 /// <summary>
-/// Texts of one language, read from the column of Localization.txt that NGUI's Localization loads.
+/// Texts of the current language of NGUI's Localization (the columns of Localization.txt), the one
+/// LoadLanguageFile and ManagerPlayerSettings.language set, so a language switch shows at once.
 /// </summary>
 public class LanguageController
 {
-	private Language language;
-
 	public void LoadLanguageFile(Language language)
 	{
-		this.language = language;
+		Localization.language = language.ToString();
 	}
 
 	/// <summary>
-	/// The key's text in the loaded language, or the key itself where it has none.
+	/// The key's text in the current language, or the key itself where it has none.
 	/// </summary>
 	public string GetText(string key)
 	{
-		return Localization.Get(key, language.ToString());
+		return Localization.Get(key);
 	}
 }

@@ -25,13 +25,6 @@ public static class Localization
         return Text(key, mColumn);
     }
 
-    /// <summary>The key's text in the named language (an unknown one reads the first), or the key itself.</summary>
-    public static string Get(string key, string language)
-    {
-        Load();
-        return Text(key, Column(language));
-    }
-
     static int Column(string language)
     {
         return Math.Max(0, Array.IndexOf(mLanguages, language));
