@@ -8,7 +8,7 @@ public class DailyGift
 	public RewardDailyGift reward;
 	public DailyRewardStatus status = DailyRewardStatus.WAITING;
 
-	private string KEY_PLAYER_PREFS { get { return "garbefen.zombie.survival.DailyGift_" + id; } }
+	private string KEY_PLAYER_PREFS { get { return GameConstants.GAME.KEY_PLAYER_PREFS + "DailyGift_" + id; } }
 
 	public DailyGift(string id, DailyRewardCategory category, RewardDailyGift reward)
 	{

@@ -13,7 +13,7 @@ public class DailyMission
 	public DailyMissionStatus status = DailyMissionStatus.INCOMPLETE;
 	public RewardDailyMission reward;
 
-	private string KEY_PLAYER_PREFS { get { return "garbefen.zombie.survival.DailyMission_" + id; } }
+	private string KEY_PLAYER_PREFS { get { return GameConstants.GAME.KEY_PLAYER_PREFS + "DailyMission_" + id; } }
 
 	public DailyMission(string iconName, string id, int amountToReach, RewardDailyMission reward)
 	{

@@ -97,6 +97,7 @@ public class ManagerDailyMission : Singleton<ManagerDailyMission>
 		{
 			dailyMissions[i].Reset();
 		}
+		CheckDailyMissionCompleteNotifications ();
 		GamePlayEvents.ReloadDailyMission();
 	}
 
@@ -421,6 +422,8 @@ public class GUIWdDailyMissionItem : MonoBehaviour
 		lblPercentage.text = Mathf.RoundToInt (percent * 100) + "%";
 		spProgressFlip.fillAmount = percent;
 		spIcon.text = mission.iconName;
+		// Shown again for a mission that a new day took back from CLAIMED.
+		NGUITools.SetActive (lblAmount.gameObject, true);
 
 		// The status picks the palette: grey for incomplete, gold for claimable, blue for claimed.
 		switch(mission.status)
