@@ -2,6 +2,8 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -9,7 +11,11 @@ using Xunit;
 public class AdsTests
 {
 	const string BANNER = "(AdMob banner shown)", DAY = GameConstants.GAME.KEY_PLAYER_PREFS + "ManagerTime.lastDay";
-	const string TIER = "aom.zombie.survival._AdsPlayer_key", VIEWS = "garbefen.zombie.survival._ManagerAds_key";
+	static readonly string TIER = Key<AdsPlayerManager>("PLAYER_PREFS_KEY"), VIEWS = Key<ManagerAds>("playerPrefsKey");
+
+	/// <summary>A manager's saved-value key, read from its own private property.</summary>
+	static string Key<T>(string property) => (string)typeof(T).GetProperty(property, BindingFlags.Instance | BindingFlags.NonPublic)
+		.GetValue(RuntimeHelpers.GetUninitializedObject(typeof(T)));
 
 	static ManagerAds Ads => Singleton<ManagerAds>.instance;
 	static AdsPlayerManager Tier => Singleton<AdsPlayerManager>.instance;
