@@ -47,7 +47,14 @@ public static class MainMenuScene
 			m.btnConfiguration = Button(buttons, "btnConfiguration", "SETTINGS");
 			m.btnDailyGift = Go("btnDailyGift", buttons);
 		});
-		Add<GUIWdTesting>("Testing", cam);
+		// The testing panel (development builds): its button opens pnTesting, whose buttons call GUIWdTesting.
+		Add<GUIWdTesting>("Testing", cam, t =>
+		{
+			Label("lblCaption", Go("btnOpenPanelTesting", t.gameObject), "TEST");
+			t.pnTesting = Go("pnTesting", t.gameObject);
+			foreach (string b in new[] { "GiveCoin +100", "GiveCoin500 +500", "GiveCoin1000 +1000", "SimulateNewDay NEW DAY", "EnableNextGift NEXT GIFT" })
+				Label("lblCaption", Go("btn" + b.Split(' ')[0], t.pnTesting), b.Substring(b.IndexOf(' ') + 1));
+		});
 	}
 
 	static GUIBtnController Button(GameObject parent, string name, string caption)
