@@ -60,6 +60,7 @@ public class GUIWdBundle : MonoBehaviour {
 	/// <param name="bundle">Bundle.</param>
 	void OnBundleChange (Bundle bundle) {
 		this.bundle = bundle;
+		if (bundle == null) { OnBundleReload (); return; }
 		if (wdBundle) NGUITools.SetActive (wdBundle.gameObject, true);
 		if (wdOffer) NGUITools.SetActive (wdOffer.gameObject, false);
 		Refresh ();
