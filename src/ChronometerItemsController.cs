@@ -15,6 +15,8 @@ public class ChronometerItemsController
 	private float time;
 	private float firstTime;
 	private bool stopSave;
+	// Counted in double: a float near a day's seconds drops part of each frame's time.
+	private double left;
 
 	public ChronometerItemsController(string key, float time, float firstTime) {
 		this.key = key;
@@ -46,6 +48,7 @@ public class ChronometerItemsController
 		if (time < 0) {
 			data.isAvailable = false;
 		}
+		left = data.timeLeft;
 	}
 
 	public bool AddTime(double seconds) {
@@ -53,7 +56,8 @@ public class ChronometerItemsController
 			return false;
 		}
 		int lastSecond = (int)data.timeLeft;
-		data.timeLeft -= (float)seconds;
+		left -= seconds;
+		data.timeLeft = (float)left;
 		if (data.timeLeft > 0) {
 			// Se guarda una vez por segundo
 			if ((int)data.timeLeft != lastSecond) Save();
@@ -67,6 +71,7 @@ public class ChronometerItemsController
 
 	public void Reload() {
 		data.timeLeft = time;
+		left = time;
 		data.isAvailable = false;
 		Save();
 	}

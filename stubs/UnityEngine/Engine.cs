@@ -78,7 +78,7 @@ namespace UnityEngine
 		/// <summary>What quitting the app does: PlayerPrefs are saved; QuitRequested tells the host to stop.</summary>
 		public static void Quit() { PlayerPrefs.Save(); QuitRequested = true; }
 
-		public static void Run(float seconds, float dt = 1f / 30f) { for (float t = 0; t < seconds - 1e-5f; t += dt) Step(dt); }
+		public static void Run(float seconds, float dt = 1f / 30f) { for (double t = 0; t < seconds - 1e-5; t += dt) Step(dt); }
 
 		/// <summary>One frame: input, Starts, Update, coroutines, LateUpdate, triggers, scene loads, end-of-frame destroys.</summary>
 		public static void Step(float dt)
