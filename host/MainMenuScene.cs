@@ -15,7 +15,7 @@ public static class MainMenuScene
 		Add<ManagerEnemy>(Go("ManagerEnemy"));
 		Add<ManagerScore>(Go("ManagerScore"));
 		Add<ManagerDailyGift>(Go("ManagerDailyGift"));
-		Add<ManagerTutorial>(Go("ManagerTutorial"));
+		ManagerTutorial tutorial = Add<ManagerTutorial>(Go("ManagerTutorial"));
 		Add<GameNotificationController>(Go("GameNotificationController"), g => g.pnNotification = Popups.Notification());
 		Add<ManagerAds>(Go("ManagerAds"), a =>
 		{
@@ -47,6 +47,8 @@ public static class MainMenuScene
 			m.btnConfiguration = Button(buttons, "btnConfiguration", "SETTINGS");
 			m.btnDailyGift = Go("btnDailyGift", buttons);
 		});
+		MenuTutorial.Build(tutorial, menu);
+		MenuViewport.Build(menu);
 		Add<GUIWdTesting>("Testing", cam);
 	}
 

@@ -72,7 +72,8 @@ public static class Program
 		return string.Empty;
 	}
 
-	/// <summary>The active UI: each active label's path and text, each active sprite's name, the AdMob banner.</summary>
+	/// <summary>The active UI: each active label's path and text, each active sprite's name (none under a disabled canvas), each
+	/// camera drawn on part of the screen (its rect and size), the AdMob banner.</summary>
 	public static string Show()
 	{
 		StringBuilder sb = new StringBuilder();
@@ -80,10 +81,14 @@ public static class Program
 		{
 			foreach (Transform t in root.GetComponentsInChildren<Transform>())
 			{
+				if (t.GetComponentInParent<Canvas>() is Canvas canvas && !canvas.enabled) continue;
 				UILabel label = t.GetComponent<UILabel>();
 				if (label != null && label.enabled) sb.Append(Path(t)).Append(": ").Append(label.text).Append('\n');
 				UISprite sprite = t.GetComponent<UISprite>();
 				if (sprite != null && sprite.enabled) sb.Append(Path(t)).Append(" [").Append(sprite.spriteName).Append("]\n");
+				Camera cam = t.GetComponent<Camera>();
+				if (cam != null && cam.enabled && cam.rect != new Rect(0, 0, 1, 1))
+					sb.Append(Path(t)).Append(FormattableString.Invariant($" (camera {cam.rect.x:0.###} {cam.rect.y:0.###} {cam.rect.width:0.###} {cam.rect.height:0.###}, size {cam.orthographicSize:0.###})\n"));
 			}
 		}
 		if (BannerView.list.Exists(b => b.visible)) sb.Append("(AdMob banner shown)\n");

@@ -1,0 +1,74 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class TutorialTests
+{
+	/// <summary>The start on a prefs file, as a restart of the app.</summary>
+	static void Launch(string prefs)
+	{
+		Engine.Reset();
+		Engine.LogToConsole = false;
+		Engine.PrefsPath = prefs;
+		Scenes.Launch();
+		Engine.Run(3f, Program.STEP);
+	}
+
+	[Fact]
+	public void J34_the_tutorial_advances_from_the_arsenal_shows_in_a_new_menu_and_stays_finished_after_a_restart()
+	{
+		string prefs = Path.Combine(Path.GetTempPath(), "tutorial-test.json");
+		File.Delete(prefs);
+		Launch(prefs);
+		Assert.Contains("panelMain/stepArsenal: Open the ARSENAL", Play.Show());
+		// A game and back: the menu built again shows the step the tutorial is at.
+		Play.Input("tap MainMenu GoToPlay");
+		Play.Input("wait 2");
+		Play.Input("tap ManagerAds OnBackAds");
+		Play.Input("wait 2");
+		Assert.Contains("panelMain/stepArsenal: Open the ARSENAL", Play.Show());
+		Play.Input("tap MainMenu GoToConf");
+		string arsenal = Play.Show();
+		Assert.Contains("panelPlayerSuit/stepSuit: Choose a suit", arsenal);
+		Assert.DoesNotContain("stepArsenal", arsenal);
+		Play.Input("tap panelArsenal GoToEnemys");
+		Assert.Contains("panelArsenal/stepEnemys: Now the ENEMIES tab", Play.Show());
+		Play.Input("tap MainMenu GoToAchievment");
+		Play.Input("tap panelAchievement GoToDailyMission");
+		Assert.Contains("panelDailyMission/stepDailyMission: Complete the day's missions to earn coins", Play.Show());
+
+		// The rows and purchases advance it as the tabs do, to its end.
+		Tutorial main = Singleton<ManagerTutorial>.instance.mainTutorial;
+		while (main.currentStep < main.steps.Length) main.NextStep();
+		Play.Input("tap MainMenu GoToConf");
+		Assert.DoesNotContain("/step", Play.Show());
+		Play.Input("quit");
+		Launch(prefs);
+		Play.Input("tap MainMenu GoToConf");
+		Play.Input("tap panelArsenal GoToWeaponGun");
+		Assert.DoesNotContain("/step", Play.Show());
+		Assert.Equal(main.steps.Length, Singleton<ManagerTutorial>.instance.mainTutorial.currentStep);
+		Play.NoExceptions();
+		File.Delete(prefs);
+	}
+
+	[Fact]
+	public void J35_the_intro_popup_shows_step_two_with_the_coins_animated_then_hides_its_canvas()
+	{
+		Play.Start();
+		Assert.Contains("PopUpInicio/popUp1", Play.Show());
+		Play.Input("tap PopUpInicio PopUpSiguiente");
+		string two = Play.Show();
+		Assert.Contains("PopUpInicio/popUp2", two);
+		Assert.DoesNotContain("popUp1", two);
+		PopUpInicioController popUp = Object.FindObjectOfType<PopUpInicioController>();
+		Assert.Equal(new[] { "animar" }, popUp.imgCoins.GetComponent<Animator>().triggers);
+		Play.Input("tap PopUpInicio PopUpSiguiente");
+		Play.Input("tap PopUpInicio PopUpSiguiente");
+		Assert.DoesNotContain("PopUpInicio", Play.Show());
+		Assert.False(popUp.popUpCanvas.enabled);
+		Assert.Single(popUp.imgCoins.GetComponent<Animator>().triggers);
+		Play.NoExceptions();
+	}
+}
