@@ -15,7 +15,7 @@ public static class MainMenuScene
 		Add<ManagerEnemy>(Go("ManagerEnemy"), MenuArsenal.Enemies);
 		Add<ManagerScore>(Go("ManagerScore"));
 		Add<ManagerDailyGift>(Go("ManagerDailyGift"));
-		Add<ManagerTutorial>(Go("ManagerTutorial"));
+		ManagerTutorial tutorial = Add<ManagerTutorial>(Go("ManagerTutorial"));
 		Add<GameNotificationController>(Go("GameNotificationController"), g => g.pnNotification = Popups.Notification());
 		Add<ManagerAds>(Go("ManagerAds"), a =>
 		{
@@ -57,6 +57,8 @@ public static class MainMenuScene
 			foreach (string b in new[] { "GiveCoin +100", "GiveCoin500 +500", "GiveCoin1000 +1000", "SimulateNewDay NEW DAY", "EnableNextGift NEXT GIFT" })
 				Label("lblCaption", Go("btn" + b.Split(' ')[0], t.pnTesting), b.Substring(b.IndexOf(' ') + 1));
 		});
+		MenuTutorial.Build(tutorial, menu);
+		MenuViewport.Build(menu);
 	}
 
 	static GUIBtnController Button(GameObject parent, string name, string caption)
