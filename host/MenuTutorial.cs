@@ -28,7 +28,10 @@ public static class MenuTutorial
 			openThrowable, openThrowable, Step(throwable, "stepThrowableBuy", "Upgrade it"),
 		};
 		GameObject daily = m.Find("panelAchievement/panelDailyMission").gameObject;
-		manager.infoDailyMission.steps = new[] { Step(daily, "stepDailyMission", "Complete the day's missions to earn coins") };
+		GameObject info = Step(daily, "stepDailyMission", "Complete the day's missions to earn coins");
+		// Its close button calls ManagerTutorial.CloseInfoDailyMission.
+		Label("lblCaption", Go("btnClose", info), "OK");
+		manager.infoDailyMission.steps = new[] { info };
 		// The daily missions panel may already hold the object that launches its step.
 		if (daily.GetComponentInChildren<GUIWdDailyMissionTutorialStep>(true) == null) Add<GUIWdDailyMissionTutorialStep>("wdTutorialStep", daily);
 

@@ -40,4 +40,11 @@ public class ManagerTutorial : Singleton<ManagerTutorial>
 		mainTutorial.Load();
 		infoDailyMission.Load();
 	}
+
+	/// <summary>
+	/// The close button of the daily mission step (a button of the scene): it is not shown again.
+	/// </summary>
+	public void CloseInfoDailyMission() {
+		infoDailyMission.NextStep();
+	}
 }

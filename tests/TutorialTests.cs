@@ -37,6 +37,11 @@ public class TutorialTests
 		Play.Input("tap MainMenu GoToAchievment");
 		Play.Input("tap panelAchievement GoToDailyMission");
 		Assert.Contains("panelDailyMission/stepDailyMission: Complete the day's missions to earn coins", Play.Show());
+		// Closed, the daily missions step is not shown again.
+		Play.Input("tap ManagerTutorial CloseInfoDailyMission");
+		Play.Input("tap panelAchievement GoToAchievment");
+		Play.Input("tap panelAchievement GoToDailyMission");
+		Assert.DoesNotContain("stepDailyMission", Play.Show());
 
 		// The rows and purchases advance it as the tabs do, to its end.
 		Tutorial main = Singleton<ManagerTutorial>.instance.mainTutorial;
