@@ -363,7 +363,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < cs.Length; j++)
 				{
 					Collider a = cs[i], b = cs[j];
-					if (!(a.isTrigger || b.isTrigger) || a.go == b.go) continue;
+					if (!(a.isTrigger || b.isTrigger) || !(a.Body || b.Body) || a.go == b.go) continue;
 					if (Vector3.Distance(a.WorldCenter, b.WorldCenter) > a.WorldRadius + b.WorldRadius) continue;
 					var k = a.id < b.id ? (a, b) : (b, a);
 					now.Add(k); if (!touching.Contains(k)) enters.Add(k);

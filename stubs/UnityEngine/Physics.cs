@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's physics (UnityEngine), kept plain: every collider is a sphere (center, radius) in
-// world space. Raycast and OverlapSphere test enabled colliders of active objects; Engine sends trigger enter/exit.
+// world space. Raycast and OverlapSphere test enabled colliders of active objects; Engine sends trigger enter/exit
+// between overlapping colliders when one is a trigger and one is a body (Rigidbody or CharacterController).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,14 +35,19 @@ namespace UnityEngine
 		public bool isTrigger;
 		public Vector3 center;
 		internal virtual float Radius => 0.5f;
+		internal bool Body => this is CharacterController || GetComponentInParent<Rigidbody>() != null;
 		internal Vector3 WorldCenter => transform.TransformPoint(center);
 		internal float WorldRadius { get { var s = transform.lossyScale; return Radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z))); } }
 		internal override void Added() => Engine.colliders.Add(this);
 		internal override void Removed() => Engine.colliders.Remove(this);
 	}
+	/// <summary>Moves nothing: marks its object (and the colliders under it) as a body; trigger messages need a body
+	/// (or a CharacterController) on one side of the pair, as in Unity.</summary>
+	public class Rigidbody : Component { }
+
 	public class SphereCollider : Collider { public float radius = 0.5f; internal override float Radius => radius; }
 
-	/// <summary>Move shifts the transform by the motion; always grounded.</summary>
+	/// <summary>Move shifts the transform by the motion, but never down: it always stands on the ground (isGrounded).</summary>
 	public class CharacterController : Collider
 	{
 		public float radius = 0.5f, height = 2f;
@@ -50,6 +56,7 @@ namespace UnityEngine
 		public bool isGrounded => true;
 		public CollisionFlags Move(Vector3 motion)
 		{
+			if (motion.y < 0f) motion.y = 0f;
 			transform.position += motion;
 			velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
 			return CollisionFlags.Below;
