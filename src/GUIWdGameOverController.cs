@@ -69,16 +69,15 @@ public class GUIWdGameOverController : MonoBehaviour {
     public void Restart()
     {
         pnGameOver.SetActive(false);
-        GamePlayEvents.GameReload();
         UpdateObjectInScene(true);
+        GamePlayEvents.GameReload();
         Singleton<ManagerAudio>.instance.clipsController.PlayButtonClick();
     }
 
     public void Revivir()
     {
-        // On a successful charge of 10 HARD currency this raises GameReload, the same event
-        // Restart raises.
-        Singleton<ManagerBilling>.instance.Buy(GamePlayEvents.GameReload, new Price(10,CurrencyType.HARD));
+        // On a successful charge of 10 HARD currency this does what Restart does (GameReload).
+        Singleton<ManagerBilling>.instance.Buy(Restart, new Price(10,CurrencyType.HARD));
         Singleton<ManagerAudio>.instance.clipsController.PlayButtonClick();
     }
 

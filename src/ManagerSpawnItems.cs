@@ -123,6 +123,8 @@ public class ManagerSpawnItems : MonoBehaviour
         foreach (SpawnObjectData spawner in spawnersAvailables)
         {
             spawner.gameObject.GetComponent<SpawnObjectController>().ResetPosition(resetPoint);
+            spawner.isInScene = false;
+            if (spawner.positionItem != null) spawner.positionItem.isFilled = false;
         }
         canSpawn = true;
     }

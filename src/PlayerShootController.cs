@@ -29,6 +29,7 @@ public abstract class PlayerShootController : MonoBehaviour
 	private void OnEnable()
 	{
 		GamePlayEvents.OnGameStart += OnGameStart;
+		GamePlayEvents.OnGameReload += OnGameStart;
 		GamePlayEvents.OnGameOver += OnGameOver;
 		GamePlayEvents.OnGamePause += OnGamePause;
 		GamePlayEvents.OnGamePauseEnd += OnGamePauseEnd;
@@ -43,6 +44,7 @@ public abstract class PlayerShootController : MonoBehaviour
 	private void OnDisable()
 	{
 		GamePlayEvents.OnGameStart -= OnGameStart;
+		GamePlayEvents.OnGameReload -= OnGameStart;
 		GamePlayEvents.OnGameOver -= OnGameOver;
 		GamePlayEvents.OnGamePause -= OnGamePause;
 		GamePlayEvents.OnGamePauseEnd -= OnGamePauseEnd;

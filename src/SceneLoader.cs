@@ -104,6 +104,7 @@ public class SceneLoader : MonoBehaviour {
 	}
 
 	private IEnumerator CheckLoadSceneProgress(MainScene mainScene) {
+		asyncProgress = 0;
 
 		while (IsLoadingMainScene()) {
 

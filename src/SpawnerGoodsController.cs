@@ -62,6 +62,7 @@ public class SpawnerGoodsController : SpawnerController
 
             // Each pool entry takes the loop index as its id.
             spawnersAvailables.Add(new SpawnObjectData(i, type, enemy));
+            tempListPos = (tempListPos + 1) % prefabs.Length;
         }        
     }
 }

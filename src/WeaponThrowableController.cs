@@ -10,17 +10,9 @@ public class WeaponThrowableController : SpawnObjectController
     public WeaponThrowableType weaponType;
     public int amount = 3;
 
-    public override void OnEnableSpawn()
-    {
-        GamePlayEvents.OnGameStart += OnGameStart;
-        GamePlayEvents.OnGameReload += OnGameStart;
-    }
+    public override void OnEnableSpawn() { }
 
-    public override void OnDisableSpawn()
-    {
-        GamePlayEvents.OnGameStart -= OnGameStart;
-        GamePlayEvents.OnGameReload -= OnGameStart;
-    }
+    public override void OnDisableSpawn() { }
 
     // A pickup only waits where it is placed.
     public override void OnUpdate(bool isPaused) { }
@@ -31,16 +23,6 @@ public class WeaponThrowableController : SpawnObjectController
     public override void StartMove()
     {
         isDestroy = false;
-    }
-
-    /// <summary>
-    /// A new round sends the pool back to the reset point without freeing its records; a pickup
-    /// still lying on a point reports itself destroyed so that its record and point are free again.
-    /// </summary>
-    void OnGameStart()
-    {
-        if (isAvailable && !isDestroy)
-            DestroySpawnObject();
     }
 
     void OnTriggerEnter(Collider other)
