@@ -11,8 +11,8 @@ public static class MainMenuScene
 	public static void Build()
 	{
 		Add<ManagerSuit>(Go("ManagerSuit"));
-		Add<ManagerWeapon>(Go("ManagerWeapon"));
-		Add<ManagerEnemy>(Go("ManagerEnemy"));
+		Add<ManagerWeapon>(Go("ManagerWeapon"), GamePrefabs.Weapons);
+		Add<ManagerEnemy>(Go("ManagerEnemy"), GamePrefabs.Enemies);
 		Add<ManagerScore>(Go("ManagerScore"));
 		Add<ManagerDailyGift>(Go("ManagerDailyGift"));
 		Add<ManagerTutorial>(Go("ManagerTutorial"));
