@@ -11,8 +11,8 @@ public static class MainMenuScene
 	public static void Build()
 	{
 		Add<ManagerSuit>(Go("ManagerSuit"), MenuArsenal.Suits);
-		Add<ManagerWeapon>(Go("ManagerWeapon"));
-		Add<ManagerEnemy>(Go("ManagerEnemy"), MenuArsenal.Enemies);
+		Add<ManagerWeapon>(Go("ManagerWeapon"), GamePrefabs.Weapons);
+		Add<ManagerEnemy>(Go("ManagerEnemy"), GamePrefabs.Enemies);
 		Add<ManagerScore>(Go("ManagerScore"));
 		Add<ManagerDailyGift>(Go("ManagerDailyGift"));
 		ManagerTutorial tutorial = Add<ManagerTutorial>(Go("ManagerTutorial"));

@@ -59,12 +59,6 @@ public static class MenuArsenal
 		m.GetSuitById(ManagerSuit.TRAJE_VERDE_GOOD_ID).color = Color.green;
 	}
 
-	/// <summary>ManagerEnemy's inspector values: each enemy's prefab, named after its id, with the ZombieController the enemy spawner sets walking (its health, attack and collider are the game scene's to add).</summary>
-	public static void Enemies(ManagerEnemy m)
-	{
-		foreach (Enemy e in m.enemys) e.prefab = Prefab(e.id, p => Add<ZombieController>(p));
-	}
-
 	/// <summary>A row prefab; the start names each row after the item it shows, so `tap ITEM_ID ShowInfo` reaches it.</summary>
 	static GameObject Row<T>(string name) where T : Component => Prefab(name, p => { Add<T>(p, r => Panel(r, "wdPrice", "lbPrice", "lbCoin")); p.AddComponent<ArsenalRowName>(); });
 
