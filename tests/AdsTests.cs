@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -10,7 +9,7 @@ using Xunit;
 /// <summary>Ads (J15–J19): banner, interstitial, coins for a video, cross-promotion, tiers, and their rules.</summary>
 public class AdsTests
 {
-	const string BANNER = "(AdMob banner shown)", DAY = GameConstants.GAME.KEY_PLAYER_PREFS + "ManagerTime.lastDay";
+	const string BANNER = "(AdMob banner shown)";
 	static readonly string TIER = Key<AdsPlayerManager>("PLAYER_PREFS_KEY"), VIEWS = Key<ManagerAds>("playerPrefsKey");
 
 	/// <summary>A manager's saved-value key, read from its own private property.</summary>
@@ -21,17 +20,6 @@ public class AdsTests
 	static AdsPlayerManager Tier => Singleton<AdsPlayerManager>.instance;
 	static int Coins => Singleton<ManagerBilling>.instance.GetBalance(CurrencyType.HARD);
 	static int Logged(string text) => Engine.Logged.Count(l => l.Contains(text));
-
-	/// <summary>Play.Start with saved values (and a prefs file) set before the app opens.</summary>
-	static void Launch(string file, params string[] keyValues)
-	{
-		Engine.Reset();
-		Engine.LogToConsole = false;
-		Engine.PrefsPath = file;
-		for (int i = 0; i < keyValues.Length; i += 2) PlayerPrefs.SetString(keyValues[i], keyValues[i + 1]);
-		Scenes.Launch();
-		Engine.Run(3f, Program.STEP);
-	}
 
 	static void WatchVideo()
 	{
@@ -56,7 +44,7 @@ public class AdsTests
 		Assert.DoesNotContain(BANNER, Play.Show());
 		Play.NoExceptions();
 
-		Launch(null, "com.example.game_ManagerBilling_RemoveAds", "1");
+		Play.Start(null, () => PlayerPrefs.SetString("com.example.game_ManagerBilling_RemoveAds", "1"));
 		string menu = Play.Show();
 		Assert.Contains("btnPlay/lblCaption: PLAY", menu);
 		Assert.DoesNotContain(BANNER, menu);
@@ -133,13 +121,12 @@ public class AdsTests
 	public void J19_a_new_day_moves_to_the_tier_of_the_days_played_resets_the_views_and_is_kept()
 	{
 		string file = Path.Combine(Path.GetTempPath(), "ads-tier-" + Guid.NewGuid() + ".json");
-		string yesterday = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-		Launch(file, DAY, yesterday, TIER, "3", VIEWS, "5");
+		Play.Start(file, () => { Play.Yesterday(); PlayerPrefs.SetString(TIER, "3"); PlayerPrefs.SetString(VIEWS, "5"); });
 		Assert.Equal(4, Tier.currentDay);
 		Assert.Equal(10, Tier.maxVideosToView);
 		Assert.Equal(0, Ads.currentsAdsView);
 		Engine.Quit();
-		Launch(file);
+		Play.Start(file);
 		Assert.Equal(4, Tier.currentDay);
 		Assert.Equal(10, Tier.maxVideosToView);
 		Play.NoExceptions();

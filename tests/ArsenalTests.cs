@@ -179,7 +179,7 @@ public class ArsenalTests
 		string prefs = Path.Combine(Path.GetTempPath(), "arsenal-" + System.Guid.NewGuid() + ".json");
 		try
 		{
-			Launch(prefs);
+			Play.Start(prefs);
 			Billing.Give(CurrencyType.HARD, 100);
 			Play.Input("tap MainMenu GoToConf");
 			Play.Input("tap traje_verde ShowInfo");
@@ -196,7 +196,7 @@ public class ArsenalTests
 			Play.Input("tap wdWeaponThrowableConflict ChangeThrowable1");
 			Play.Input("quit");
 
-			Launch(prefs);
+			Play.Start(prefs);
 			Suit suit = Singleton<ManagerSuit>.instance.currentSuit;
 			Assert.Same(Singleton<ManagerSuit>.instance.GetSuitById("traje_verde"), suit);
 			Assert.Equal((true, 1), (suit.unlock, suit.level));
@@ -208,14 +208,4 @@ public class ArsenalTests
 			Play.NoExceptions();
 		}
 		finally { File.Delete(prefs); }
-	}
-
-	static void Launch(string prefs)
-	{
-		Engine.Reset();
-		Engine.LogToConsole = false;
-		Engine.PrefsPath = prefs;
-		Scenes.Launch();
-		Engine.Run(3f, Program.STEP);
-	}
-}
+	}}

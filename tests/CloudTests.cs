@@ -15,16 +15,7 @@ public class CloudTests : IDisposable
 	public void Dispose() { foreach (string f in new[] { file, file + ".old" }) File.Delete(f); }
 
 	/// <summary>The game started as the account (none: sign-in fails) with the prefs of file (none: a fresh install).</summary>
-	static void Run(string account, string prefs = null)
-	{
-		Engine.Reset();
-		Engine.LogToConsole = false;
-		Engine.Account = account;
-		Engine.DevelopmentBuild = true;
-		Engine.PrefsPath = prefs;
-		Scenes.Launch();
-		Engine.Run(3f, Program.STEP);
-	}
+	static void Run(string account, string prefs = null) => Play.Start(prefs, () => { Engine.Account = account; Engine.DevelopmentBuild = true; });
 
 	static void Tap(string line) => Assert.Equal("", Play.Input("tap " + line));
 

@@ -7,15 +7,7 @@ using Xunit;
 public class MenuTests
 {
 	/// <summary>Starts the game as the host does with --prefs FILE, the device in the given language.</summary>
-	static void Launch(string prefs, SystemLanguage system = SystemLanguage.English)
-	{
-		Engine.Reset();
-		Engine.LogToConsole = false;
-		Engine.PrefsPath = prefs;
-		Application.systemLanguage = system;
-		Scenes.Launch();
-		Engine.Run(3f, Program.STEP);
-	}
+	static void Launch(string prefs, SystemLanguage system = SystemLanguage.English) => Play.Start(prefs, () => Application.systemLanguage = system);
 
 	static void Restart(SystemLanguage system = SystemLanguage.English)
 	{

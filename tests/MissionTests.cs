@@ -14,18 +14,6 @@ public class MissionTests
 	static ManagerDailyMission Missions => Singleton<ManagerDailyMission>.instance;
 	static int Coins => Singleton<ManagerBilling>.instance.GetBalance(CurrencyType.HARD);
 
-	/// <summary>The start on a prefs file (kept across restarts), the saved day set back one day when asked.</summary>
-	static void Launch(string prefs, bool newDay = false, bool development = false)
-	{
-		Engine.Reset();
-		Engine.LogToConsole = false;
-		Engine.PrefsPath = prefs;
-		Engine.DevelopmentBuild = development;
-		if (newDay) PlayerPrefs.SetString(GameConstants.GAME.KEY_PLAYER_PREFS + "ManagerTime.lastDay", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd"));
-		Scenes.Launch();
-		Engine.Run(3f, Program.STEP);
-	}
-
 	static string TempPrefs() { string f = Path.GetTempFileName(); File.Delete(f); return f; }
 
 	static void Raise(Action raiser, int times) { for (int i = 0; i < times; i++) raiser(); }
@@ -45,7 +33,7 @@ public class MissionTests
 	public void J28_events_advance_the_missions_a_message_shows_and_claims_pay_once_or_twice_after_the_ad()
 	{
 		string prefs = TempPrefs();
-		Launch(prefs);
+		Play.Start(prefs);
 		Raise(GamePlayEvents.ShootInGame, 10);
 		GamePlayEvents.ShootThrowableInGame();
 		GamePlayEvents.PickedCoin(1, null, CurrencyType.HARD);
@@ -74,12 +62,12 @@ public class MissionTests
 		Play.NoExceptions();
 
 		Engine.Quit();
-		Launch(prefs);
+		Play.Start(prefs);
 		OpenMissions();
 		Assert.StartsWith("Claimed Claimed Incomplete", Cells("lblState"));
 		Assert.StartsWith("100% 100% 38% 30% 10%", Cells("lblPercentage"));
 		Engine.Quit();
-		Launch(prefs, newDay: true);
+		Play.Start(prefs, Play.Yesterday);
 		OpenMissions();
 		Assert.Equal(string.Join(" ", Enumerable.Repeat("0%", 20)), Cells("lblPercentage"));
 		Assert.Equal(string.Join(" ", Enumerable.Repeat("Incomplete", 20)), Cells("lblState"));
@@ -124,13 +112,13 @@ public class MissionTests
 	{
 		string prefs = TempPrefs();
 		string Gifts() => string.Join(" ", Singleton<ManagerDailyGift>.instance.gifts.Select(g => g.status.ToString()[0]));
-		Launch(prefs, development: true);
+		Play.Start(prefs, () => Engine.DevelopmentBuild = true);
 		Assert.Equal("W W W W W W W", Gifts());
 		Play.Input("tap Testing OpenPanelTesting");
 		Play.Input("tap Testing SimulateNewDay");
 		Assert.Equal("C W W W W W W", Gifts());
 		Engine.Quit();
-		Launch(prefs, newDay: true);
+		Play.Start(prefs, Play.Yesterday);
 		Assert.Equal("C C W W W W W", Gifts());
 		Assert.Equal("DAILY_GIFT_DAY_2", Singleton<ManagerDailyGift>.instance.gifts[1].id);
 		Play.NoExceptions();

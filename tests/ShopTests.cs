@@ -7,18 +7,6 @@ using Xunit;
 /// <summary>J11–J14: the shop, the offers, the economy data and the testing panel.</summary>
 public class ShopTests
 {
-	/// <summary>Starts the game as the host does with these options; before runs once the prefs are open.</summary>
-	static void Start(string prefs = null, bool development = false, Action before = null)
-	{
-		Engine.Reset();
-		Engine.LogToConsole = false;
-		Engine.DevelopmentBuild = development;
-		Engine.PrefsPath = prefs;
-		before?.Invoke();
-		Scenes.Launch();
-		Engine.Run(3f, Program.STEP);
-	}
-
 	/// <summary>Puts a saved timer's save back in time, as if the game had been closed until `left` seconds remain.</summary>
 	static void Age(string key, float left)
 	{
@@ -78,7 +66,7 @@ public class ShopTests
 		string prefs = Path.Combine(Path.GetTempPath(), "shop-j12-" + Guid.NewGuid() + ".json");
 		try
 		{
-			Start(prefs);
+			Play.Start(prefs);
 			Play.Input("tap MainMenu GoToShop");
 			Play.Input("tap pnBundle ShowPopUp");
 			Play.Input("wait 60");
@@ -88,14 +76,14 @@ public class ShopTests
 			Assert.Contains("pnBundlePopUp(Clone)/lbHardAmount: 50", offer);
 			Assert.Contains("pnBundlePopUp(Clone)/lbCrono: 23:58:5", offer);
 			Engine.Quit();
-			Start(prefs, before: () => Age("_IAPChronometer", 6));
+			Play.Start(prefs, () => Age("_IAPChronometer", 6));
 			Play.Input("tap MainMenu GoToShop");
 			Assert.Contains("pnBundle/wdBundle/lbCrono: 00:00:0", Play.Show());
 			Play.Input("wait 6");
 			Assert.Contains("pnBundle/wdOffer/lblNoOffer", Play.Show());
 			Assert.Null(Singleton<ManagerBundle>.instance.currentBundle);
 			Engine.Quit();
-			Start(prefs, before: () => Age("_IAPChronometer_WAITING", 1));
+			Play.Start(prefs, () => Age("_IAPChronometer_WAITING", 1));
 			Play.Input("tap MainMenu GoToShop");
 			Play.Input("tap pnBundle ShowPopUp");
 			Bundle bundle = Singleton<ManagerBundle>.instance.currentBundle;
@@ -162,7 +150,7 @@ public class ShopTests
 	[Fact]
 	public void J14_the_testing_panel_gives_coins_and_gifts_in_a_development_build_and_hides_in_a_release_build()
 	{
-		Start(development: true);
+		Play.Start(null, () => Engine.DevelopmentBuild = true);
 		Play.Input("tap Testing OpenPanelTesting");
 		Assert.Contains("Testing/pnTesting/btnGiveCoin500/lblCaption: +500", Play.Show());
 		foreach (string m in new[] { "GiveCoin", "GiveCoin500", "GiveCoin1000", "SimulateNewDay", "EnableNextGift" })

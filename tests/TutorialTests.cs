@@ -5,22 +5,12 @@ using Xunit;
 
 public class TutorialTests
 {
-	/// <summary>The start on a prefs file, as a restart of the app.</summary>
-	static void Launch(string prefs)
-	{
-		Engine.Reset();
-		Engine.LogToConsole = false;
-		Engine.PrefsPath = prefs;
-		Scenes.Launch();
-		Engine.Run(3f, Program.STEP);
-	}
-
 	[Fact]
 	public void J34_the_tutorial_advances_from_the_arsenal_shows_in_a_new_menu_and_stays_finished_after_a_restart()
 	{
 		string prefs = Path.Combine(Path.GetTempPath(), "tutorial-test.json");
 		File.Delete(prefs);
-		Launch(prefs);
+		Play.Start(prefs);
 		Assert.Contains("panelMain/stepArsenal: Open the ARSENAL", Play.Show());
 		// A game and back: the menu built again shows the step the tutorial is at.
 		Play.Input("tap MainMenu GoToPlay");
@@ -49,7 +39,7 @@ public class TutorialTests
 		Play.Input("tap MainMenu GoToConf");
 		Assert.DoesNotContain("/step", Play.Show());
 		Play.Input("quit");
-		Launch(prefs);
+		Play.Start(prefs);
 		Play.Input("tap MainMenu GoToConf");
 		Play.Input("tap panelArsenal GoToWeaponGun");
 		Assert.DoesNotContain("/step", Play.Show());
