@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -18,7 +17,6 @@ public class AdsTests
 
 	static ManagerAds Ads => Singleton<ManagerAds>.instance;
 	static AdsPlayerManager Tier => Singleton<AdsPlayerManager>.instance;
-	static int Coins => Singleton<ManagerBilling>.instance.GetBalance(CurrencyType.HARD);
 	static int Logged(string text) => Engine.Logged.Count(l => l.Contains(text));
 
 	static void WatchVideo()
@@ -82,7 +80,7 @@ public class AdsTests
 		Play.Input("tap MainMenu GoToWatchVideo");
 		Assert.Contains("panelWatchVideo/wdCoinsByVideo/lbCoins: 5", Play.Show());
 		WatchVideo();
-		Assert.Equal(5, Coins);
+		Assert.Equal(5, Play.Coins);
 		Assert.Equal(1, Ads.currentsAdsView);
 		Play.NoExceptions();
 	}
@@ -110,9 +108,9 @@ public class AdsTests
 		Assert.Contains("pnCustomAds(Clone)/lblTitle: " + Singleton<ManagerLanguage>.instance.GetText(ad.title), Play.Show());
 		Play.Input("tap pnCustomAds Donwload");
 		Assert.Equal(1, Logged("OpenURL: " + ad.playStore));
-		Assert.Equal(0, Coins);
+		Assert.Equal(0, Play.Coins);
 		Play.Input("tap pnCustomAds Close");
-		Assert.Equal(5, Coins);
+		Assert.Equal(5, Play.Coins);
 		Assert.DoesNotContain("pnCustomAds", Play.Show());
 		Play.NoExceptions();
 	}
@@ -120,7 +118,7 @@ public class AdsTests
 	[Fact]
 	public void J19_a_new_day_moves_to_the_tier_of_the_days_played_resets_the_views_and_is_kept()
 	{
-		string file = Path.Combine(Path.GetTempPath(), "ads-tier-" + Guid.NewGuid() + ".json");
+		string file = Play.PrefsFile();
 		Play.Start(file, () => { Play.Yesterday(); PlayerPrefs.SetString(TIER, "3"); PlayerPrefs.SetString(VIEWS, "5"); });
 		Assert.Equal(4, Tier.currentDay);
 		Assert.Equal(10, Tier.maxVideosToView);
@@ -152,10 +150,10 @@ public class AdsTests
 		Ads.currentsAdsView = 19;
 		Play.Input("tap MainMenu GoToWatchVideo");
 		WatchVideo();
-		Assert.Equal((5, 20), (Coins, Ads.currentsAdsView));
+		Assert.Equal((5, 20), (Play.Coins, Ads.currentsAdsView));
 		WatchVideo();
 		Assert.Contains("pnNoAdsAvailable(Clone)/lblMessage", Play.Show());
-		Assert.Equal((5, 20, 1), (Coins, Ads.currentsAdsView, Logged("rewarded video shown")));
+		Assert.Equal((5, 20, 1), (Play.Coins, Ads.currentsAdsView, Logged("rewarded video shown")));
 	}
 
 	[Fact]
@@ -182,8 +180,8 @@ public class AdsTests
 		WatchVideo();
 		Ads.adsController.admobController.isRewardedWell = true;
 		Play.Input("wait 1");
-		Assert.Equal((5, 1), (Coins, Ads.currentsAdsView));
+		Assert.Equal((5, 1), (Play.Coins, Ads.currentsAdsView));
 		WatchVideo();
-		Assert.Equal((10, 2), (Coins, Ads.currentsAdsView));
+		Assert.Equal((10, 2), (Play.Coins, Ads.currentsAdsView));
 	}
 }

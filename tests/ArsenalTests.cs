@@ -9,7 +9,6 @@ public class ArsenalTests
 	const string ARSENAL = "MainMenu/panelArsenal/";
 	static ManagerBilling Billing => Singleton<ManagerBilling>.instance;
 	static ManagerWeapon Weapons => Singleton<ManagerWeapon>.instance;
-	static int Coins => Billing.GetBalance(CurrencyType.HARD);
 
 	static void OpenArsenal(string tab = null, int coins = 0)
 	{
@@ -28,7 +27,7 @@ public class ArsenalTests
 		string refused = Play.Show();
 		Assert.Contains("pnNotEnought(Clone)/lbAmount: 2", refused);
 		Assert.Contains("gridView/traje_rojo/lbState: LOCKED", refused);
-		Assert.Equal(0, Coins);
+		Assert.Equal(0, Play.Coins);
 
 		Play.Input("tap pnNotEnought Close");
 		Billing.Give(CurrencyType.HARD, 10);
@@ -73,7 +72,7 @@ public class ArsenalTests
 		Assert.Contains("gridView/zombie_rapido/lbState: UNEQUIP", bought);
 		Assert.Contains("wdEnemyInfo/lbState: Choose", bought);
 		Assert.Contains("wdEnemyInfo/spIconSpeed/pip2/spIconHover [pipLit]", bought);
-		Assert.Equal(5, Coins);
+		Assert.Equal(5, Play.Coins);
 
 		ManagerEnemy enemies = Singleton<ManagerEnemy>.instance;
 		Play.Input("tap wdEnemyInfo Select");
@@ -96,7 +95,7 @@ public class ArsenalTests
 		Play.Input("tap wdWeaponGunInfo Select");
 		Play.Input("tap wdWeaponGunInfo Buy");
 		string shown = Play.Show();
-		Assert.Equal(20 - 2 - 4, Coins);
+		Assert.Equal(20 - 2 - 4, Play.Coins);
 		Assert.Contains("gridView/arma_rayos_rojos/lbState: Equipped", shown);
 		Assert.Contains("gridView/arma_rayos_azules/lbState: Not equipped", shown);
 		Assert.Contains("wdWeaponGunInfo/wdUpgrade/lbPriceUpgrade: 6", shown);
@@ -153,13 +152,13 @@ public class ArsenalTests
 		// Short by one coin: nothing is taken, nothing given.
 		Billing.Give(CurrencyType.HARD, 19);
 		Billing.Buy(() => called++, strong, strong.price);
-		Assert.Equal((19, false, 0), (Coins, strong.unlock, called));
+		Assert.Equal((19, false, 0), (Play.Coins, strong.unlock, called));
 
 		// Exactly the price: the first buy unlocks (level 1 for weapons), an enemy stays unchosen.
 		Billing.Give(CurrencyType.HARD, 1 + 2);
 		Billing.Buy(() => called++, strong, strong.price);
 		Billing.Buy(() => called++, disc, disc.price);
-		Assert.Equal((0, 2), (Coins, called));
+		Assert.Equal((0, 2), (Play.Coins, called));
 		Assert.Equal((true, false), (strong.unlock, strong.selected));
 		Assert.Equal((true, 1), (disc.unlock, disc.level));
 
@@ -167,16 +166,16 @@ public class ArsenalTests
 		Suit blue = suits.currentSuit;
 		Billing.Give(CurrencyType.HARD, 100);
 		while (!blue.isHigh()) Billing.Buy(null, blue, blue.price);
-		int before = Coins;
+		int before = Play.Coins;
 		Billing.Buy(() => called++, blue, blue.price);
-		Assert.Equal((before, 3, 2), (Coins, blue.level, called));
+		Assert.Equal((before, 3, 2), (Play.Coins, blue.level, called));
 		Play.NoExceptions();
 	}
 
 	[Fact]
 	public void The_equipped_suit_gun_and_throwables_are_kept_by_id_across_a_restart()
 	{
-		string prefs = Path.Combine(Path.GetTempPath(), "arsenal-" + System.Guid.NewGuid() + ".json");
+		string prefs = Play.PrefsFile();
 		try
 		{
 			Play.Start(prefs);

@@ -9,7 +9,7 @@ using Xunit;
 /// <summary>J33: sign-in and the cloud copy, each run a device started from the start scene.</summary>
 public class CloudTests : IDisposable
 {
-	readonly string file = Path.Combine(Path.GetTempPath(), "cloud-" + Guid.NewGuid() + ".json");
+	readonly string file = Play.PrefsFile();
 
 	public CloudTests() => SavedGamesService.Folder = null;
 	public void Dispose() { foreach (string f in new[] { file, file + ".old" }) File.Delete(f); }
@@ -79,7 +79,7 @@ public class CloudTests : IDisposable
 		Tap("Testing GiveCoin1000");
 		Suit red = Singleton<ManagerSuit>.instance.GetSuitById(ManagerSuit.TRAJE_ROJO_GOOD_ID);
 		Singleton<ManagerBilling>.instance.Buy(null, red, red.price);
-		int coins = Singleton<ManagerBilling>.instance.GetBalance(CurrencyType.HARD);
+		int coins = Play.Coins;
 		Load();
 
 		Run("alice", file + ".old");
@@ -116,7 +116,7 @@ public class CloudTests : IDisposable
 		Play.Input("wait 1");
 		Assert.Contains(Engine.Logged, l => l.Contains("com.aim.reset.ResetGame.CallStatic(ResetGameApp)"));
 		Assert.Equal("bob", Prefs.dataManager.idGooglePlay);
-		Assert.Equal(0, Singleton<ManagerBilling>.instance.GetBalance(CurrencyType.HARD));
+		Assert.Equal(0, Play.Coins);
 		Play.NoExceptions();
 	}
 

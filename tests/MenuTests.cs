@@ -16,8 +16,6 @@ public class MenuTests
 		Launch(prefs, system);
 	}
 
-	static string TempPrefs() => Path.Combine(Path.GetTempPath(), "menu-" + Guid.NewGuid().ToString("N") + ".json");
-
 	static float Db(string exposed)
 	{
 		ManagerAudio.instance.masterMixer.GetFloat(exposed, out float db);
@@ -55,7 +53,7 @@ public class MenuTests
 	[Fact]
 	public void J3_settings_toggle_redraw_pause_the_music_and_are_kept_across_a_restart()
 	{
-		Launch(TempPrefs());
+		Launch(Play.PrefsFile());
 		Play.Input("tap MainMenu GoToConfiguration");
 		Assert.Contains("music: musicMain", Play.Show());
 		Play.Input("tap MUSIC ChangeSetting");
@@ -87,7 +85,7 @@ public class MenuTests
 	[Fact]
 	public void J4_group_levels_go_to_the_mixer_in_decibels_are_kept_and_applied_at_start()
 	{
-		Launch(TempPrefs());
+		Launch(Play.PrefsFile());
 		ManagerAudio audio = ManagerAudio.instance;
 		Assert.Equal(0f, Db("MusicVol"));
 		audio.musicGroup.SetVol(0.5f);
@@ -140,7 +138,7 @@ public class MenuTests
 	[Fact]
 	public void J5_texts_come_from_the_system_language_then_the_one_chosen_and_kept()
 	{
-		Launch(TempPrefs(), SystemLanguage.Spanish);
+		Launch(Play.PrefsFile(), SystemLanguage.Spanish);
 		Play.Input("tap MainMenu GoToConfiguration");
 		Assert.Contains("MUSIC/lblState: SÍ", Play.Show());
 		Play.Input("tap ManagerPlayerSettings NextLanguage");

@@ -12,9 +12,6 @@ using Xunit;
 public class MissionTests
 {
 	static ManagerDailyMission Missions => Singleton<ManagerDailyMission>.instance;
-	static int Coins => Singleton<ManagerBilling>.instance.GetBalance(CurrencyType.HARD);
-
-	static string TempPrefs() { string f = Path.GetTempFileName(); File.Delete(f); return f; }
 
 	static void Raise(Action raiser, int times) { for (int i = 0; i < times; i++) raiser(); }
 
@@ -32,7 +29,7 @@ public class MissionTests
 	[Fact]
 	public void J28_events_advance_the_missions_a_message_shows_and_claims_pay_once_or_twice_after_the_ad()
 	{
-		string prefs = TempPrefs();
+		string prefs = Play.PrefsFile();
 		Play.Start(prefs);
 		Raise(GamePlayEvents.ShootInGame, 10);
 		GamePlayEvents.ShootThrowableInGame();
@@ -48,16 +45,16 @@ public class MissionTests
 		Assert.StartsWith("Claim Incomplete Incomplete", Cells("lblState"));
 		Assert.StartsWith("Shoot 10 times Shoot 30 times", Cells("lblTitulo"));
 
-		int coins = Coins;
+		int coins = Play.Coins;
 		Play.Input("tap item0 Claim");
 		Play.Input("tap item0 Claim");
-		Assert.Equal(coins + 150, Coins);
+		Assert.Equal(coins + 150, Play.Coins);
 		Raise(GamePlayEvents.ShootInGame, 20);
 		OpenMissions();
 		GameObject.Find("item1").SendMessage("ClaimX2");
-		Assert.Equal(coins + 150, Coins);
+		Assert.Equal(coins + 150, Play.Coins);
 		Play.Input("wait 1");
-		Assert.Equal(coins + 150 + 2 * 500, Coins);
+		Assert.Equal(coins + 150 + 2 * 500, Play.Coins);
 		Assert.StartsWith("Claimed Claimed Incomplete", Cells("lblState"));
 		Play.NoExceptions();
 
@@ -110,7 +107,7 @@ public class MissionTests
 	[Fact]
 	public void J29_a_new_day_or_the_testing_panel_makes_the_next_gift_current_kept_across_a_restart()
 	{
-		string prefs = TempPrefs();
+		string prefs = Play.PrefsFile();
 		string Gifts() => string.Join(" ", Singleton<ManagerDailyGift>.instance.gifts.Select(g => g.status.ToString()[0]));
 		Play.Start(prefs, () => Engine.DevelopmentBuild = true);
 		Assert.Equal("W W W W W W W", Gifts());

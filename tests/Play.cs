@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -25,6 +26,11 @@ public static class Play
 		Scenes.Launch();
 		Engine.Run(seconds, Program.STEP);
 	}
+
+	/// <summary>A prefs file path of its own under the temp folder, not there yet.</summary>
+	public static string PrefsFile() => Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
+
+	public static int Coins => Singleton<ManagerBilling>.instance.GetBalance(CurrencyType.HARD);
 
 	/// <summary>Saves yesterday as the day ManagerTime last saw, so the start is a new day.</summary>
 	public static void Yesterday() => PlayerPrefs.SetString(GameConstants.GAME.KEY_PLAYER_PREFS + "ManagerTime.lastDay",

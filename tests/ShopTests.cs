@@ -16,8 +16,6 @@ public class ShopTests
 		PlayerPrefs.SetString(key, JsonUtility.ToJson(d));
 	}
 
-	static int Coins => Singleton<ManagerBilling>.instance.GetBalance(CurrencyType.HARD);
-
 	static bool Unlocked(Bundle b) => b.bundleType switch
 	{
 		BundlePurchaseItemType.SUIT => Singleton<ManagerSuit>.instance.GetSuitById(b.idPurchaseableType).unlock,
@@ -44,12 +42,12 @@ public class ShopTests
 			Play.Input("tap pnBundle ShowPopUp");
 			Play.Input("tap pnBundlePopUp Buy");
 			Assert.True(Unlocked(bundle));
-			Assert.Equal(bundle.price.amount, Coins);
+			Assert.Equal(bundle.price.amount, Play.Coins);
 			shop = Play.Show();
 			Assert.Contains("pnBuyRightMarket(Clone)/lbMessage: Purchase completed", shop);
 			Assert.Contains("pnBundle/wdOffer/lblNoOffer", shop);
 			Play.Input("tap wdPackMEGA Buy");
-			Assert.Equal(bundle.price.amount + 500, Coins);
+			Assert.Equal(bundle.price.amount + 500, Play.Coins);
 			Play.Input("tap wdRemoveAds Buy");
 			Play.Input("tap MainMenu GoToMain");
 			Assert.DoesNotContain("(AdMob banner shown)", Play.Show());
@@ -63,7 +61,7 @@ public class ShopTests
 	[Fact]
 	public void J12_the_starter_offer_counts_down_goes_and_a_bundle_of_a_locked_item_follows_across_restarts()
 	{
-		string prefs = Path.Combine(Path.GetTempPath(), "shop-j12-" + Guid.NewGuid() + ".json");
+		string prefs = Play.PrefsFile();
 		try
 		{
 			Play.Start(prefs);
@@ -161,7 +159,7 @@ public class ShopTests
 		Play.Start();
 		Assert.DoesNotContain("Testing", Play.Show());
 		Assert.Equal("no active object Testing\n", Play.Input("tap Testing GiveCoin1000"));
-		Assert.Equal(0, Coins);
+		Assert.Equal(0, Play.Coins);
 	}
 
 	[Fact]
@@ -197,7 +195,7 @@ public class ShopTests
 		AppStore.Answer = AppStore.PurchaseResult.Cancelled;
 		try { Play.Input("tap wdPackULTIMATED Buy"); }
 		finally { AppStore.Answer = AppStore.PurchaseResult.Failed; }
-		Assert.Equal(0, Coins);
+		Assert.Equal(0, Play.Coins);
 		Assert.False(Singleton<ManagerBilling>.instance.HasBuyRemoveAds);
 		Assert.NotNull(Singleton<ManagerBundle>.instance.currentBundle);
 		Assert.DoesNotContain("pnBuyRightMarket", Play.Show());

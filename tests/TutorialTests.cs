@@ -8,8 +8,7 @@ public class TutorialTests
 	[Fact]
 	public void J34_the_tutorial_advances_from_the_arsenal_shows_in_a_new_menu_and_stays_finished_after_a_restart()
 	{
-		string prefs = Path.Combine(Path.GetTempPath(), "tutorial-test.json");
-		File.Delete(prefs);
+		string prefs = Play.PrefsFile();
 		Play.Start(prefs);
 		Assert.Contains("panelMain/stepArsenal: Open the ARSENAL", Play.Show());
 		// A game and back: the menu built again shows the step the tutorial is at.
