@@ -1,19 +1,9 @@
 /// <summary>
-/// A currency amount handed to ManagerBilling as a Price when given.
+/// The currency reward of RewardDailyMission, under the name the DAO builds.
 /// </summary>
-public class RewardAchievment : Rewards
+public class RewardAchievment : RewardDailyMission
 {
-	public int amount;
-	public CurrencyType currency;
-
-	public RewardAchievment(CurrencyType currency, int amount)
+	public RewardAchievment(CurrencyType currency, int amount) : base(currency, amount)
 	{
-		this.currency = currency;
-		this.amount = amount;
-	}
-
-	public void Give()
-	{
-		Singleton<ManagerBilling>.instance.Give(new Price(amount, currency));
 	}
 }
