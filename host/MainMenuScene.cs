@@ -42,10 +42,10 @@ public static class MainMenuScene
 			m.panelConfiguration = MenuConfiguration.Build(menu);
 			m.btnBack = Go("btnBack", menu);
 			Label("lblCaption", m.btnBack, "BACK");
-			m.btnPlay = Button(buttons, "btnPlay", "PLAY");
-			m.btnArsenal = Button(buttons, "btnArsenal", "ARSENAL");
-			m.btnShop = Button(buttons, "btnShop", "SHOP");
-			m.btnConfiguration = Button(buttons, "btnConfiguration", "SETTINGS");
+			m.btnPlay = Button("btnPlay", buttons, "PLAY");
+			m.btnArsenal = Button("btnArsenal", buttons, "ARSENAL");
+			m.btnShop = Button("btnShop", buttons, "SHOP");
+			m.btnConfiguration = Button("btnConfiguration", buttons, "SETTINGS");
 			m.btnDailyGift = Go("btnDailyGift", buttons);
 			Label("lblCaption", m.btnDailyGift, "GIFT");
 		});
@@ -59,12 +59,5 @@ public static class MainMenuScene
 		});
 		MenuTutorial.Build(tutorial, menu);
 		MenuViewport.Build(menu);
-	}
-
-	static GUIBtnController Button(GameObject parent, string name, string caption)
-	{
-		GUIBtnController b = Add<GUIBtnController>(name, parent);
-		Label("lblCaption", b.gameObject, caption);
-		return b;
 	}
 }

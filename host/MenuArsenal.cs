@@ -45,10 +45,10 @@ public static class MenuArsenal
 			i.panelConflict = Add<GUIWdWeaponThrowableConflict>(Go("wdWeaponThrowableConflict", c.panelWeaponThrowable, false));
 		});
 
-		c.btnSuit = Tab(go, "btnSuit", "SUITS");
-		c.btnEnemys = Tab(go, "btnEnemys", "ENEMIES");
-		c.btnWeapongGun = Tab(go, "btnWeapongGun", "GUNS");
-		c.btnWeaponThrowable = Tab(go, "btnWeaponThrowable", "THROWABLES");
+		c.btnSuit = Button("btnSuit", go, "SUITS");
+		c.btnEnemys = Button("btnEnemys", go, "ENEMIES");
+		c.btnWeapongGun = Button("btnWeapongGun", go, "GUNS");
+		c.btnWeaponThrowable = Button("btnWeaponThrowable", go, "THROWABLES");
 	}).gameObject;
 
 	/// <summary>ManagerSuit's inspector values: each suit's colour.</summary>
@@ -101,13 +101,6 @@ public static class MenuArsenal
 			}
 		}
 		return pips;
-	}
-
-	static GUIBtnController Tab(GameObject parent, string name, string caption)
-	{
-		GUIBtnController b = Add<GUIBtnController>(name, parent);
-		Label("lblCaption", b.gameObject, caption);
-		return b;
 	}
 }
 
