@@ -32,8 +32,6 @@ public static class MenuTutorial
 		// Its close button calls ManagerTutorial.CloseInfoDailyMission.
 		Label("lblCaption", Go("btnClose", info), "OK");
 		manager.infoDailyMission.steps = new[] { info };
-		// The daily missions panel may already hold the object that launches its step.
-		if (daily.GetComponentInChildren<GUIWdDailyMissionTutorialStep>(true) == null) Add<GUIWdDailyMissionTutorialStep>("wdTutorialStep", daily);
 
 		Add<PopUpInicioController>(Go("PopUpInicio"), p =>
 		{
