@@ -26,7 +26,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            AdNetwork.Later(() =>
+            Engine.Later(() =>
             {
                 SetVisible(true);
                 if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);

@@ -19,7 +19,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            AdNetwork.Later(() =>
+            Engine.Later(() =>
             {
                 loaded = true;
                 if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
@@ -33,7 +33,7 @@ namespace GoogleMobileAds.Api
             if (!loaded) return;
             loaded = false;
             Debug.Log("AdMob interstitial shown");
-            AdNetwork.Later(() => { if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty); });
+            Engine.Later(() => { if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty); });
         }
     }
 }

@@ -24,7 +24,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            AdNetwork.Later(() =>
+            Engine.Later(() =>
             {
                 loaded = true;
                 if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
@@ -38,10 +38,10 @@ namespace GoogleMobileAds.Api
             if (!loaded) return;
             loaded = false;
             Debug.Log("AdMob rewarded video shown");
-            AdNetwork.Later(() =>
+            Engine.Later(() =>
             {
                 if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "reward", Amount = 1 });
-                AdNetwork.Later(() => { if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty); });
+                Engine.Later(() => { if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty); });
             });
         }
     }
