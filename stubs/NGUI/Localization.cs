@@ -15,25 +15,15 @@ public static class Localization
     public static string language
     {
         get { Load(); return mColumn < mLanguages.Length ? mLanguages[mColumn] : null; }
-        set { Load(); mColumn = Column(value); }
+        set { Load(); mColumn = Math.Max(0, Array.IndexOf(mLanguages, value)); }
     }
 
     /// <summary>The key's text in the current language, or the key itself when it has none.</summary>
     public static string Get(string key)
     {
         Load();
-        return Text(key, mColumn);
-    }
-
-    static int Column(string language)
-    {
-        return Math.Max(0, Array.IndexOf(mLanguages, language));
-    }
-
-    static string Text(string key, int column)
-    {
         string[] row;
-        return mTexts.TryGetValue(key, out row) && column < row.Length && row[column].Length > 0 ? row[column] : key;
+        return mTexts.TryGetValue(key, out row) && mColumn < row.Length && row[mColumn].Length > 0 ? row[mColumn] : key;
     }
 
     static void Load()
