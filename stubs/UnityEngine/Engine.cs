@@ -51,16 +51,10 @@ namespace UnityEngine
 
 		// ---- host API
 		public static void RegisterScene(string name, Action build) => builders[name] = build;
-		public static void ClearScenes() => builders.Clear();
 		internal static bool HasScene(string name) => builders.ContainsKey(name);
 
 		/// <summary>A prefab: an asset GameObject tree, outside scenes, with no life cycle; Instantiate clones it.</summary>
-		public static GameObject Prefab(string name) { var g = new GameObject(name); MarkPrefab(g); return g; }
-		public static void MarkPrefab(GameObject root)
-		{
-			if (root.tr.parentT != null) { root.tr.parentT.children.Remove(root.tr); root.tr.parentT = null; }
-			root.assetRoot = true; Refresh(root);
-		}
+		public static GameObject Prefab(string name) { var g = new GameObject(name) { assetRoot = true }; Refresh(g); return g; }
 		public static AudioClip Clip(string name, float length) => new AudioClip(name, length);
 
 		/// <summary>Root GameObjects of the loaded scenes and DontDestroyOnLoad (active or not), in creation order.</summary>
@@ -103,7 +97,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Destroys everything (DontDestroyOnLoad objects and prefabs too) and sets every engine setting back
-		/// to its default; registered scene builders stay (ClearScenes drops them).</summary>
+		/// to its default; registered scene builders stay.</summary>
 		public static void Reset()
 		{
 			foreach (var g in objects.ToArray()) if (!g.destroyed && g.tr.parentT == null) KillGO(g);
