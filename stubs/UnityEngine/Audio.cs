@@ -16,7 +16,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public bool loop, mute;
+		public bool loop;
 		bool playing, paused;
 		float t;
 
@@ -24,7 +24,6 @@ namespace UnityEngine
 		public float time { get => t; set => t = value; }
 		public void Play() { playing = clip != null; paused = false; t = 0f; }
 		public void Pause() => paused = playing;
-		public void UnPause() => paused = false;
 		public void Stop() { playing = paused = false; t = 0f; }
 		internal override void Added() => Engine.tickers.Add(this);
 		internal override void Removed() => Engine.tickers.Remove(this);
@@ -44,7 +43,6 @@ namespace UnityEngine.Audio
 	public class AudioMixer : Object
 	{
 		readonly Dictionary<string, float> values = new Dictionary<string, float>();
-		public AudioMixer() : this("Mixer") { }
 		public AudioMixer(string name) { this.name = name; }
 		public bool SetFloat(string name, float value) { values[name] = value; return true; }
 		public bool GetFloat(string name, out float value) => values.TryGetValue(name, out value);

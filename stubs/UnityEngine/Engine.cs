@@ -44,7 +44,7 @@ namespace UnityEngine
 		static readonly Dictionary<Type, Hooks> hooksCache = new Dictionary<Type, Hooks>();
 		static int seq;
 
-		internal static readonly SceneData ddol = new SceneData { name = "DontDestroyOnLoad", loaded = true };
+		internal static readonly SceneData ddol = new SceneData { name = "DontDestroyOnLoad" };
 		internal static readonly List<SceneData> scenes = new List<SceneData>();
 		internal static SceneData active, building;
 		static List<GameObject> buildList;
@@ -80,7 +80,7 @@ namespace UnityEngine
 			Time.frameCount++;
 			Time.unscaledDeltaTime = dt; Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime; Time.unscaledTime += dt; Time.realtimeSinceStartup += dt;
-			Input.NextFrame(dt);
+			Input.NextFrame();
 			foreach (var t in tickers.ToArray()) if (!t.destroyed && t.go.live) t.Tick(dt);
 			RunStarts();
 			foreach (var l in later.Where(l => l.frame < Time.frameCount).ToList()) { later.Remove(l); l.act(); }
@@ -170,7 +170,7 @@ namespace UnityEngine
 			if (g.destroyed) return null;
 			if (type == typeof(Transform)) return g.tr;
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 }) if (t != null && g.GetComponent(t) == null) AddComponent(g, t);
+				if (g.GetComponent(r.m_Type0) == null) AddComponent(g, r.m_Type0);
 			var c = NewComponent(g, type);
 			if (c is MonoBehaviour m && g.live)
 			{
@@ -304,7 +304,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + m.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = m, root = e };
+			var c = new Coroutine { owner = m };
 			c.stack.Push(e); routines.Add(c); Advance(c);
 			return c;
 		}
@@ -385,10 +385,9 @@ namespace UnityEngine
 			if (mode == LoadSceneMode.Single)
 			{
 				foreach (var g in objects.ToArray()) if (!g.destroyed && g.tr.parentT == null && !g.assetRoot && g.ownScene != ddol) KillGO(g);
-				foreach (var s in scenes) s.loaded = false;
 				scenes.Clear(); active = null;
 			}
-			var sc = new SceneData { name = name, loaded = true };
+			var sc = new SceneData { name = name };
 			scenes.Add(sc);
 			if (active == null) active = sc;
 			var prevB = building; var prevL = buildList; List<GameObject> made;
@@ -404,7 +403,7 @@ namespace UnityEngine
 			var sc = scenes.FirstOrDefault(s => s.name == name);
 			if (sc == null) return false;
 			foreach (var g in objects.ToArray()) if (!g.destroyed && g.tr.parentT == null && !g.assetRoot && g.ownScene == sc) KillGO(g);
-			sc.loaded = false; scenes.Remove(sc);
+			scenes.Remove(sc);
 			if (active == sc) active = scenes.FirstOrDefault();
 			return true;
 		}
@@ -422,7 +421,7 @@ namespace UnityEngine
 		}
 
 		// ---- Instantiate
-		internal static Object Clone(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+		internal static Object Clone(Object original, Transform parent, Vector3? pos, Quaternion? rot)
 		{
 			if (ReferenceEquals(original, null)) throw new ArgumentException("The Object you want to instantiate is null.");
 			var src = original as GameObject ?? (original as Component)?.go;
@@ -450,11 +449,7 @@ namespace UnityEngine
 				CopyFields(s, d, StopType(s.GetType()), map);
 				if (s is Behaviour b) ((Behaviour)d).en = b.en;
 			}
-			if (parent != null)
-			{
-				root.tr.parentT = parent; parent.children.Add(root.tr);
-				if (worldStays) { root.tr.position = src.tr.position; root.tr.rotation = src.tr.rotation; }
-			}
+			if (parent != null) { root.tr.parentT = parent; parent.children.Add(root.tr); }
 			else { root.tr.localPosition = src.tr.position; root.tr.localRotation = src.tr.rotation; }
 			if (pos.HasValue) { root.tr.position = pos.Value; root.tr.rotation = rot.Value; }
 			if (temp) { foreach (var g in made) g.deferred = false; Refresh(root); }
@@ -526,7 +521,7 @@ namespace UnityEngine
 	public class YieldInstruction { }
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal MonoBehaviour owner; internal IEnumerator root;
+		internal MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal bool done; internal object wait; internal int frame; internal float until;
 	}

@@ -21,14 +21,11 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) { this.name = name; tr = new Transform { go = this }; comps.Add(tr); Engine.Register(this); }
-		public GameObject(string name, params Type[] components) : this(name) { foreach (var t in components) AddComponent(t); }
 
 		public Transform transform => tr;
-		public GameObject gameObject => this;
 		public bool activeSelf => selfActive;
 		public bool activeInHierarchy => selfActive && (tr.parent == null || tr.parent.gameObject.activeInHierarchy);
 		internal bool IsAsset => tr.root.gameObject.assetRoot;
-		public Scene scene => new Scene(IsAsset ? null : tr.root.gameObject.ownScene);
 
 		public void SetActive(bool value) { if (selfActive == value) return; selfActive = value; Engine.Refresh(this); }
 
@@ -37,7 +34,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => comps.OfType<T>().FirstOrDefault();
 		public Component GetComponent(Type type) => comps.FirstOrDefault(type.IsInstanceOfType);
-		public T[] GetComponents<T>() => comps.OfType<T>().ToArray();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => InTree(includeInactive).SelectMany(g => g.comps.OfType<T>()).FirstOrDefault();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => InTree(includeInactive).SelectMany(g => g.comps.OfType<T>()).ToArray();
 		public T GetComponentInParent<T>() { for (var t = tr; t != null; t = t.parent) if (t.gameObject.activeInHierarchy) { var c = t.gameObject.GetComponent<T>(); if (c != null) return c; } return default; }
@@ -48,7 +44,6 @@ namespace UnityEngine
 			foreach (var c in tr.children.ToArray()) foreach (var g in c.gameObject.InTree(includeInactive)) yield return g;
 		}
 
-		public bool CompareTag(string t) => tag == t;
 
 		/// <summary>Calls the named method (any access level) on every MonoBehaviour of this object.</summary>
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
@@ -58,7 +53,6 @@ namespace UnityEngine
 			foreach (var m in comps.OfType<MonoBehaviour>().ToArray()) if (!m.destroyed) any |= Engine.Message(m, methodName, value);
 			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
 		}
-		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 
 		/// <summary>Active scene objects only; a name with '/' is a path from a root.</summary>
 		public static GameObject Find(string name)
@@ -72,6 +66,5 @@ namespace UnityEngine
 			return Engine.Live().FirstOrDefault(g => g.name == name);
 		}
 		public static GameObject FindGameObjectWithTag(string tag) => Engine.Live().FirstOrDefault(g => g.tag == tag);
-		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Live().Where(g => g.tag == tag).ToArray();
 	}
 }

@@ -8,15 +8,8 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum SystemLanguage
-	{
-		Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish,
-		French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish,
-		Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese,
-		ChineseSimplified, ChineseTraditional, Unknown
-	}
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum SystemLanguage { English = 10, French = 14, Spanish = 34 }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork = 2 }
 
 	public static class Application
 	{
@@ -24,10 +17,7 @@ namespace UnityEngine
 		public static string bundleIdentifier => identifier;
 		public static SystemLanguage systemLanguage { get; set; }
 		public static NetworkReachability internetReachability { get; set; }
-		public static bool isPlaying => true;
-		public static RuntimePlatform platform => RuntimePlatform.Android;
 		public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
-		public static void Quit() => Engine.Quit();
 		static Application() => Reset();
 		internal static void Reset()
 		{
@@ -48,9 +38,7 @@ namespace UnityEngine
 
 	public static class SystemInfo
 	{
-		public static string deviceUniqueIdentifier { get; set; } = Guid.NewGuid().ToString("N");
 		public static string deviceName { get; set; } = "Android device";
-		public static string deviceModel { get; set; } = "Stand-in phone";
 	}
 
 	public static class Time
@@ -86,19 +74,12 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId, tapCount;
-		public Vector2 position, deltaPosition;
-		public float deltaTime;
+		public int fingerId;
+		public Vector2 position;
 		public TouchPhase phase;
 	}
 
-	public enum KeyCode
-	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Delete = 127,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow, Menu = 319
-	}
+	public enum KeyCode { Escape = 27 }
 
 	/// <summary>Touches and keys come from the host (Engine.Touch / Engine.PressKey) and show from the next frame.</summary>
 	public static class Input
@@ -110,19 +91,18 @@ namespace UnityEngine
 
 		public static Vector3 acceleration => Engine.Acceleration;
 		public static int touchCount => current.Count;
-		public static Touch[] touches => current.ToArray();
 		public static Touch GetTouch(int index) => current[index];
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 
-		internal static void NextFrame(float dt)
+		internal static void NextFrame()
 		{
 			var next = new List<Touch>();
 			foreach (var t in current)
 			{
-				if (pending.Remove(t.fingerId, out var p)) next.Add(new Touch { fingerId = t.fingerId, tapCount = 1, position = p.pos, deltaPosition = p.pos - t.position, deltaTime = dt, phase = p.phase });
-				else if (t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled) { var s = t; s.phase = TouchPhase.Stationary; s.deltaPosition = Vector2.zero; s.deltaTime = dt; next.Add(s); }
+				if (pending.Remove(t.fingerId, out var p)) next.Add(new Touch { fingerId = t.fingerId, position = p.pos, phase = p.phase });
+				else if (t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled) { var s = t; s.phase = TouchPhase.Stationary; next.Add(s); }
 			}
-			foreach (var kv in pending) next.Add(new Touch { fingerId = kv.Key, tapCount = 1, position = kv.Value.pos, deltaTime = dt, phase = kv.Value.phase });
+			foreach (var kv in pending) next.Add(new Touch { fingerId = kv.Key, position = kv.Value.pos, phase = kv.Value.phase });
 			pending.Clear(); current = next;
 			down.Clear(); down.UnionWith(pendingKeys); pendingKeys.Clear();
 		}
@@ -161,9 +141,7 @@ namespace UnityEngine
 		public Vector3 WorldToScreenPoint(Vector3 w) => ViewportToScreenPoint(WorldToViewportPoint(w));
 	}
 
-	public class Light : Behaviour { public Color color = Color.white; public float intensity = 1f; }
-	public class Texture : Object { }
-	public class Sprite : Object { }
+	public class Light : Behaviour { public Color color = Color.white; }
 	public class Font : Object { }
 
 	public class Material : Object
@@ -180,7 +158,6 @@ namespace UnityEngine
 		public Material[] sharedMaterials = { new Material() };
 		bool own;
 		public Material sharedMaterial { get => sharedMaterials.Length > 0 ? sharedMaterials[0] : null; set => sharedMaterials = new[] { value }; }
-		public Material[] materials { get { Own(); return sharedMaterials; } set { sharedMaterials = value; own = true; } }
 		public Material material { get { Own(); return sharedMaterial; } set { sharedMaterial = value; own = true; } }
 		void Own() { if (!own) sharedMaterials = sharedMaterials.Select(m => m == null ? null : new Material(m)).ToArray(); own = true; }
 	}
@@ -188,64 +165,37 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		public Vector3[] positions = new Vector3[2];
-		public Color startColor = Color.white, endColor = Color.white;
-		public int positionCount { get => positions.Length; set => Array.Resize(ref positions, value); }
-		public void SetVertexCount(int count) => positionCount = count;
-		public void SetPosition(int index, Vector3 position) => positions[index] = position;
-		public Vector3 GetPosition(int index) => positions[index];
-		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
+		public void SetPosition(int index, Vector3 position) { }
+		public void SetColors(Color start, Color end) { }
 	}
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-		public void Play(bool withChildren = true) => isPlaying = true;
-		public void Stop(bool withChildren = true) => isPlaying = false;
+		public void Play(bool withChildren = true) { }
+		public void Stop(bool withChildren = true) { }
 	}
 
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+	public enum PlayMode { StopSameLayer = 0 }
 
-	/// <summary>Plays nothing: keeps what was asked (name, isPlaying) until Stop.</summary>
+	/// <summary>Plays nothing.</summary>
 	public class Animation : Behaviour
 	{
-		public bool playAutomatically = true;
-		[NonSerialized] public string playing;
-		public bool isPlaying => playing != null;
-		public bool IsPlaying(string name) => playing == name;
-		public bool Play() => Play("Default");
-		public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer) { playing = animation; return true; }
-		public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer) => playing = animation;
-		public void Stop() => playing = null;
-		public void Stop(string name) { if (playing == name) playing = null; }
+		public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer) => true;
+		public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer) { }
 	}
 
-	/// <summary>Keeps the parameters it is given; triggers are recorded in order (tests read them).</summary>
+	/// <summary>Triggers are recorded in order (tests read them); other parameters are not kept.</summary>
 	public class Animator : Behaviour
 	{
 		[NonSerialized] public readonly List<string> triggers = new List<string>();
-		[NonSerialized] public readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-		[NonSerialized] public readonly Dictionary<string, int> ints = new Dictionary<string, int>();
-		[NonSerialized] public readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		[NonSerialized] public string state;
-		public float speed = 1f;
 		public void SetTrigger(string name) => triggers.Add(name);
-		public void ResetTrigger(string name) => triggers.Remove(name);
-		public void SetBool(string name, bool value) => bools[name] = value;
-		public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
-		public void SetFloat(string name, float value) => floats[name] = value;
-		public void SetFloat(string name, float value, float dampTime, float deltaTime) => floats[name] = value;
-		public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0f;
-		public void SetInteger(string name, int value) => ints[name] = value;
-		public int GetInteger(string name) => ints.TryGetValue(name, out var v) ? v : 0;
-		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => state = stateName;
+		public void SetFloat(string name, float value) { }
 	}
 
 	/// <summary>Its screen rectangle is transform.position (viewport units) times the screen, plus pixelInset.</summary>
 	public class GUITexture : Behaviour
 	{
 		public Rect pixelInset;
-		public Color color = Color.gray;
 		public Rect GetScreenRect(Camera camera = null)
 		{
 			var p = transform.position;
@@ -259,15 +209,13 @@ namespace UnityEngine
 	// ---- attributes the scripts carry
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class HeaderAttribute : Attribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
+	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1, m_Type2;
+		public Type m_Type0;
 		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
 	}
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }

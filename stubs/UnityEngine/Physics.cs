@@ -7,26 +7,20 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	[Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+	[Flags] public enum CollisionFlags { Below = 4 }
 
 	public struct LayerMask
 	{
 		// Layers the game uses beside Unity's built-in ones.
 		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Shootable", "Floor", "Player", "Enemy" };
-		public int value;
-		public static implicit operator int(LayerMask m) => m.value;
-		public static implicit operator LayerMask(int v) => new LayerMask { value = v };
 		public static int NameToLayer(string name) { int i = string.IsNullOrEmpty(name) ? -1 : Array.IndexOf(names, name); return i; }
-		public static string LayerToName(int layer) => layer >= 0 && layer < names.Length ? names[layer] : "";
 		public static int GetMask(params string[] layerNames) { int m = 0; foreach (var n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
 	}
 
 	public struct RaycastHit
 	{
-		public Vector3 point, normal;
-		public float distance;
+		public Vector3 point;
 		public Collider collider;
-		public Transform transform => collider?.transform;
 	}
 
 	public class Collider : Component
@@ -50,7 +44,7 @@ namespace UnityEngine
 	/// <summary>Move shifts the transform by the motion, but never down: it always stands on the ground (isGrounded).</summary>
 	public class CharacterController : Collider
 	{
-		public float radius = 0.5f, height = 2f;
+		public float radius = 0.5f;
 		internal override float Radius => radius;
 		public Vector3 velocity { get; private set; }
 		public bool isGrounded => true;
@@ -65,7 +59,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public const int IgnoreRaycastLayer = 4, DefaultRaycastLayers = ~4, AllLayers = -1;
+		public const int DefaultRaycastLayers = ~4, AllLayers = -1;
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
 		static IEnumerable<Collider> Candidates(int mask) => Engine.colliders.Where(c => !c.destroyed && c.enabled && c.go.live && (mask & (1 << c.go.layer)) != 0).ToList();
@@ -83,13 +77,10 @@ namespace UnityEngine
 				if (t < 0f || t > maxDistance || t >= best) continue;
 				best = t; any = true;
 				var p = o + d * t;
-				hitInfo = new RaycastHit { point = p, normal = (p - c.WorldCenter).normalized, distance = t, collider = c };
+				hitInfo = new RaycastHit { point = p, collider = c };
 			}
 			return any;
 		}
-		public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) => Raycast(ray, out _, maxDistance, layerMask);
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) => Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) => Raycast(new Ray(origin, direction), out _, maxDistance, layerMask);
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
 			=> Candidates(layerMask).Where(c => Vector3.Distance(c.WorldCenter, position) <= radius + c.WorldRadius).ToArray();

@@ -1,8 +1,7 @@
-// Stand-in for the Unity engine's SceneManager, Scene and AsyncOperation (UnityEngine.SceneManagement, UnityEngine).
+// Stand-in for the Unity engine's SceneManager and AsyncOperation (UnityEngine.SceneManagement, UnityEngine).
 // A scene is made by the builder the host registered under its name (Engine.RegisterScene). LoadScene builds at once;
 // LoadSceneAsync's progress rises 0.3 a frame to 0.9 and the scene is built on the frame after that.
 using System;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -20,26 +19,10 @@ namespace UnityEngine.SceneManagement
 {
 	public enum LoadSceneMode { Single, Additive }
 
-	internal sealed class SceneData { public string name; public bool loaded; }
-
-	public struct Scene
-	{
-		internal readonly SceneData d;
-		internal Scene(SceneData d) { this.d = d; }
-		public string name => d?.name;
-		public bool isLoaded => d != null && d.loaded;
-		public int buildIndex => -1;
-		public bool IsValid() => d != null;
-		public static bool operator ==(Scene a, Scene b) => a.d == b.d;
-		public static bool operator !=(Scene a, Scene b) => a.d != b.d;
-		public override bool Equals(object o) => o is Scene s && s.d == d;
-		public override int GetHashCode() => d?.GetHashCode() ?? 0;
-	}
+	internal sealed class SceneData { public string name; }
 
 	public static class SceneManager
 	{
-		public static Scene GetActiveScene() => new Scene(Engine.active);
-
 		/// <summary>Builds the scene now; Single first destroys every object not under DontDestroyOnLoad.</summary>
 		public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => Engine.LoadScene(sceneName, mode);
 

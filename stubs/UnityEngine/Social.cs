@@ -5,14 +5,11 @@ using System;
 
 namespace UnityEngine.SocialPlatforms
 {
-	public enum UserState { Online, OnlineAndAway, OnlineAndBusy, Offline, Playing }
-	public interface IUserProfile { string userName { get; } string id { get; } bool isFriend { get; } UserState state { get; } }
+	public interface IUserProfile { string id { get; } }
 	public interface ILocalUser : IUserProfile
 	{
 		void Authenticate(Action<bool> callback);
-		void Authenticate(Action<bool, string> callback);
 		bool authenticated { get; }
-		bool underage { get; }
 	}
 }
 
@@ -23,22 +20,18 @@ namespace UnityEngine
 	internal sealed class LocalUser : ILocalUser
 	{
 		internal static readonly LocalUser me = new LocalUser();
-		public string userName { get; private set; } = "";
 		public string id { get; private set; } = "";
-		public bool isFriend => false;
-		public UserState state => authenticated ? UserState.Online : UserState.Offline;
 		public bool authenticated { get; private set; }
-		public bool underage => false;
 		public void Authenticate(Action<bool> callback) => Authenticate((ok, _) => callback?.Invoke(ok));
 		public void Authenticate(Action<bool, string> callback) => Engine.Later(() =>
 		{
 			var account = Engine.Account;
 			authenticated = !string.IsNullOrEmpty(account);
-			id = userName = authenticated ? account : "";
+			id = authenticated ? account : "";
 			Debug.Log("Social: " + (authenticated ? "signed in as " + account : "sign-in failed"));
 			callback?.Invoke(authenticated, authenticated ? null : "Authentication failed");
 		});
-		internal void SignOut() { authenticated = false; id = userName = ""; }
+		internal void SignOut() { authenticated = false; id = ""; }
 	}
 
 	public static class Social
