@@ -1,4 +1,4 @@
-// Stand-in for NGUI's TweenAlpha: tweens the alpha of the widget or panel on the same object.
+// Stand-in for NGUI's TweenAlpha: tweens the alpha of the widget on the same object.
 using UnityEngine;
 
 public class TweenAlpha : UITweener
@@ -11,7 +11,5 @@ public class TweenAlpha : UITweener
         float value = Mathf.Lerp(from, to, factor);
         UIWidget widget = GetComponent<UIWidget>();
         if (widget != null) widget.alpha = value;
-        UIPanel panel = GetComponent<UIPanel>();
-        if (panel != null) panel.alpha = value;
     }
 }

@@ -1,14 +1,10 @@
-// Stand-in for NGUI's UIGrid: lays its child transforms out in a row or a column of fixed cells.
+// Stand-in for NGUI's UIGrid: lays its child transforms out in a row of fixed cells.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal, Vertical }
-
-    public Arrangement arrangement = Arrangement.Horizontal;
     public float cellWidth = 200f;
-    public float cellHeight = 200f;
 
     /// <summary>The child transforms, in order.</summary>
     public List<Transform> GetChildList()
@@ -19,13 +15,11 @@ public class UIGrid : MonoBehaviour
         return list;
     }
 
-    /// <summary>Puts each child in its cell: left to right, or top to bottom.</summary>
+    /// <summary>Puts each child in its cell, left to right.</summary>
     public void Reposition()
     {
         List<Transform> list = GetChildList();
         for (int i = 0; i < list.Count; i++)
-            list[i].localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(i * cellWidth, 0f, 0f)
-                : new Vector3(0f, -i * cellHeight, 0f);
+            list[i].localPosition = new Vector3(i * cellWidth, 0f, 0f);
     }
 }

@@ -1,7 +1,6 @@
-// Stand-in for NGUI's UIPanel: the container that draws the widgets under it, with a shared alpha.
+// Stand-in for NGUI's UIPanel: the container that draws the widgets under it.
 using UnityEngine;
 
 public class UIPanel : MonoBehaviour
 {
-    public float alpha = 1f;
 }
