@@ -40,7 +40,7 @@ namespace GoogleMobileAds.Api
             Debug.Log("AdMob rewarded video shown");
             Engine.Later(() =>
             {
-                if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "reward", Amount = 1 });
+                if (OnAdRewarded != null) OnAdRewarded(this, new Reward());
                 Engine.Later(() => { if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty); });
             });
         }
