@@ -280,6 +280,8 @@ public class ManagerWeapon : Singleton<ManagerWeapon>
             currentThrowable2 = GetWeaponThrowableById(ARMA_MINA_ID);
             currentThrowable2.Buy();
         }
+        // The selections are stored, so the next Load reads them instead of buying the defaults again.
+        Save();
     }
 
     /// <summary>

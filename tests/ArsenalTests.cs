@@ -82,6 +82,13 @@ public class ArsenalTests
 		Assert.Contains("gridView/zombie_lento/lbState: UNEQUIP", Play.Show());
 		GameObject only = Assert.Single(enemies.getEnemysInGame());
 		Assert.NotNull(only.GetComponent<ZombieController>());
+		// With no kind chosen, a game still spawns the first kind.
+		Play.Input("tap zombie_rapido ShowInfo");
+		Play.Input("tap wdEnemyInfo Select");
+		Play.Input("back");
+		Play.Input("tap MainMenu GoToPlay");
+		Play.Input("wait 15");
+		Assert.Contains(Engine.Roots().SelectMany(r => r.GetComponentsInChildren<ZombieController>()), z => z.name == "zombie_lento(Clone)");
 		Play.NoExceptions();
 	}
 
@@ -201,6 +208,8 @@ public class ArsenalTests
 			Assert.Equal((true, 1), (suit.unlock, suit.level));
 			Assert.Same(Weapons.GetWeaponGunById("arma_rayos_verdes"), Weapons.currentGun);
 			Assert.Equal(("arma_bola_hielo", "arma_mina"), (Weapons.currentThrowable1.id, Weapons.currentThrowable2.id));
+			// The defaults, chosen and bought at the first start, are not bought again by a restart.
+			Assert.Equal((1, 1, 1), (Weapons.GetWeaponGunById("arma_rayos_azules").level, Weapons.GetWeaponThrowableById("arma_granada").level, Weapons.currentThrowable2.level));
 			Play.Input("tap MainMenu GoToConf");
 			Assert.Contains("gridView/traje_verde/lbState: Equipped", Play.Show());
 			Assert.Contains(ARSENAL + "Coins/lblCoins: 94", Play.Show());
