@@ -63,7 +63,8 @@ public class ManagerEnemy : Singleton<ManagerEnemy>
 	}
 
 	/// <summary>
-	/// Prefabs of the enemies that are unlocked and chosen, in catalogue order.
+	/// Prefabs of the enemies that are unlocked and chosen, in catalogue order; with none chosen,
+	/// the first one, as Load picks it.
 	/// </summary>
 	public List<GameObject> getEnemysInGame()
 	{
@@ -73,6 +74,7 @@ public class ManagerEnemy : Singleton<ManagerEnemy>
 			if (enemy.unlock && enemy.selected)
 				result.Add(enemy.prefab);
 		}
+		if (result.Count == 0) result.Add(enemys[0].prefab);
 		return result;
 	}
 
