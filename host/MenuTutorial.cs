@@ -29,7 +29,7 @@ public static class MenuTutorial
 		};
 		GameObject daily = m.Find("panelAchievement/panelDailyMission").gameObject;
 		GameObject info = Step(daily, "stepDailyMission", "Complete the day's missions to earn coins");
-		// Its close button calls ManagerTutorial.CloseInfoDailyMission.
+		// Its close button; the scene's inspector would point it at ManagerTutorial.CloseInfoDailyMission, a manager that typed input does not reach.
 		Label("lblCaption", Go("btnClose", info), "OK");
 		manager.infoDailyMission.steps = new[] { info };
 

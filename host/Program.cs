@@ -48,8 +48,10 @@ public static class Program
 		switch (w[0])
 		{
 			case "tap" when w.Length == 3:
+				// Only what a player can press: an object under a UI root (UIRoot, or a Canvas such as the intro popup's).
 				GameObject target = Engine.Roots().SelectMany(r => r.GetComponentsInChildren<Transform>())
-					.Select(t => t.gameObject).FirstOrDefault(g => g.name == w[1] || g.name == w[1] + "(Clone)");
+					.Select(t => t.gameObject).FirstOrDefault(g => (g.name == w[1] || g.name == w[1] + "(Clone)")
+						&& (g.GetComponentInParent<UIRoot>() != null || g.GetComponentInParent<Canvas>() != null));
 				if (target == null) return "no active object " + w[1] + "\n";
 				target.SendMessage(w[2]);
 				break;

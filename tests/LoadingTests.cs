@@ -18,7 +18,7 @@ public class LoadingTests
 		Assert.DoesNotContain("MainMenu", Play.Show());
 
 		// The additive loads: a loading window, then the loading scene asked for, over the menu.
-		Play.Input("tap ManagerAds OnBackAds");
+		Singleton<ManagerScenes>.instance.LoadMainScene(MainScene.MAIN_MENU);
 		Play.Input("wait 2");
 		Play.Input("tap MainMenu GoToConf");
 		AditiveScene loading = new AditiveScene(AdvScene.LOADING);

@@ -141,7 +141,7 @@ public class MenuTests
 		Launch(Play.PrefsFile(), SystemLanguage.Spanish);
 		Play.Input("tap MainMenu GoToConfiguration");
 		Assert.Contains("MUSIC/lblState: SÍ", Play.Show());
-		Play.Input("tap ManagerPlayerSettings NextLanguage");
+		Singleton<ManagerPlayerSettings>.instance.NextLanguage();
 		Play.Input("back");
 		Play.Input("tap MainMenu GoToConfiguration");
 		Assert.Contains("MUSIC/lblState: ON", Play.Show());

@@ -195,6 +195,8 @@ public class ShopTests
 		AppStore.Answer = AppStore.PurchaseResult.Cancelled;
 		try { Play.Input("tap wdPackULTIMATED Buy"); }
 		finally { AppStore.Answer = AppStore.PurchaseResult.Failed; }
+		// Typed input reaches only what is on the screen, not the handlers a purchase calls.
+		Assert.Equal("no active object ManagerBundle\n", Play.Input("tap ManagerBundle GiveCurrentBundle"));
 		Assert.Equal(0, Play.Coins);
 		Assert.False(Singleton<ManagerBilling>.instance.HasBuyRemoveAds);
 		Assert.NotNull(Singleton<ManagerBundle>.instance.currentBundle);

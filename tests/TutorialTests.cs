@@ -14,7 +14,7 @@ public class TutorialTests
 		// A game and back: the menu built again shows the step the tutorial is at.
 		Play.Input("tap MainMenu GoToPlay");
 		Play.Input("wait 2");
-		Play.Input("tap ManagerAds OnBackAds");
+		Singleton<ManagerScenes>.instance.LoadMainScene(MainScene.MAIN_MENU);
 		Play.Input("wait 2");
 		Assert.Contains("panelMain/stepArsenal: Open the ARSENAL", Play.Show());
 		Play.Input("tap MainMenu GoToConf");
@@ -27,7 +27,7 @@ public class TutorialTests
 		Play.Input("tap panelAchievement GoToDailyMission");
 		Assert.Contains("panelDailyMission/stepDailyMission: Complete the day's missions to earn coins", Play.Show());
 		// Closed, the daily missions step is not shown again.
-		Play.Input("tap ManagerTutorial CloseInfoDailyMission");
+		Singleton<ManagerTutorial>.instance.CloseInfoDailyMission();
 		Play.Input("tap panelAchievement GoToAchievment");
 		Play.Input("tap panelAchievement GoToDailyMission");
 		Assert.DoesNotContain("stepDailyMission", Play.Show());
