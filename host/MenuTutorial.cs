@@ -14,18 +14,15 @@ public static class MenuTutorial
 		GameObject main = m.Find("panelMain").gameObject, arsenal = m.Find("panelArsenal").gameObject;
 		GameObject suit = Panel(m, "panelPlayerSuit"), enemys = Panel(m, "panelEnemys");
 		GameObject gun = Panel(m, "panelWeaponGun"), throwable = Panel(m, "panelWeaponThrowable");
-		// In the order the calls advance it: opening the arsenal and each tab advance it twice (the
-		// tab's CleanScene and the tab itself), so their hints are listed twice; a row's TutorialStep
-		// and a purchase once each.
-		GameObject openSuit = Step(suit, "stepSuit", "Choose a suit"), openEnemy = Step(enemys, "stepEnemy", "Choose an enemy");
-		GameObject openGun = Step(gun, "stepGun", "Choose a gun"), openThrowable = Step(throwable, "stepThrowable", "Choose a throwable");
+		// In the order the calls advance it: opening the arsenal, each tab, a row's TutorialStep and a
+		// purchase once each.
 		manager.mainTutorial.steps = new[]
 		{
 			Step(main, "stepArsenal", "Open the ARSENAL"),
-			openSuit, openSuit, Step(suit, "stepSuitBuy", "Buy it"), Step(arsenal, "stepEnemys", "Now the ENEMIES tab"),
-			openEnemy, openEnemy, Step(enemys, "stepEnemyBuy", "Unlock it"), Step(arsenal, "stepGuns", "Now the GUNS tab"),
-			openGun, openGun, Step(gun, "stepGunBuy", "Upgrade it"), Step(arsenal, "stepThrowables", "Now the THROWABLES tab"),
-			openThrowable, openThrowable, Step(throwable, "stepThrowableBuy", "Upgrade it"),
+			Step(suit, "stepSuit", "Choose a suit"), Step(suit, "stepSuitBuy", "Buy it"), Step(arsenal, "stepEnemys", "Now the ENEMIES tab"),
+			Step(enemys, "stepEnemy", "Choose an enemy"), Step(enemys, "stepEnemyBuy", "Unlock it"), Step(arsenal, "stepGuns", "Now the GUNS tab"),
+			Step(gun, "stepGun", "Choose a gun"), Step(gun, "stepGunBuy", "Upgrade it"), Step(arsenal, "stepThrowables", "Now the THROWABLES tab"),
+			Step(throwable, "stepThrowable", "Choose a throwable"), Step(throwable, "stepThrowableBuy", "Upgrade it"),
 		};
 		GameObject daily = m.Find("panelAchievement/panelDailyMission").gameObject;
 		GameObject info = Step(daily, "stepDailyMission", "Complete the day's missions to earn coins");

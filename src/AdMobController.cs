@@ -161,6 +161,7 @@ public class AdmobController : IAds
 
     public void ShowAdVideo()
     {
+        isVideShowStart = AdsState.ADS_SHOWING;
         interstitial.Show();
     }
 
@@ -179,15 +180,13 @@ public class AdmobController : IAds
     }
 
     /// <summary>
-    /// ADS_SHOWING is set on every load, including background preloads that were never shown, so
-    /// ManagerAds mutes audio on those as well.
+    /// A background preload stays hidden until the next LoadAdVideo shows it.
     /// </summary>
     private void HandleInterstitialLoaded(object sender, EventArgs e)
     {
         if (isVideoRequestByUser)
             ShowAdVideo();
 
-        isVideShowStart = AdsState.ADS_SHOWING;
         isVideoRequestByUser = false;
     }
 
@@ -264,13 +263,13 @@ public class AdmobController : IAds
         if (isRewardedRequestByUser)
             ShowAdVideoWithPostProcess();
 
-        isVideShowStart = AdsState.ADS_SHOWING;
         isRewardedRequestByUser = false;
     }
 
     public void ShowAdVideoWithPostProcess()
     {
         isRewardedShow = true;
+        isVideShowStart = AdsState.ADS_SHOWING;
         rewardBasedVideo.Show();
     }
 }

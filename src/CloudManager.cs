@@ -9,7 +9,7 @@ using System.Text;
 /// </summary>
 public class CloudManager : Singleton<CloudManager> {
 	#region TAG
-	public static Color DEFAULT_LOG_COLOR = new Color(24f, 146f, 182f);
+	public static Color DEFAULT_LOG_COLOR = new Color(24f/255f, 146f/255f, 182f/255f);
 	private static string TAG = "CloudManager";
 	#endregion
 

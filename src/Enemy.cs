@@ -87,7 +87,7 @@ public class Enemy : PurchasableItem
                 this.unlock = test.unlock;
                 this.selected = test.selected;
             }
-            catch(InvalidCastException)
+            catch(Exception e) when (e is InvalidCastException || e is ArgumentException)
             {
                 LoadDefault();                
             }

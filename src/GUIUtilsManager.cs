@@ -25,12 +25,12 @@ public class GUIUtilsManager : Singleton<GUIUtilsManager> {
 
 	[Header("Achivement")]
 	public Color targetLock = new Color(90f/255f, 90f/255f, 90f/255f);
-	public Color targetUnlock = new Color(0.000076893506f, 152f, 0f);
+	public Color targetUnlock = new Color(0.000076893506f, 152f/255f, 0f);
 	public Color targetComplete = new Color(0f, 81f/255f, 174f/255f);
 
 	[Header("Daily Gift")]
 	public Color giftWaiting = new Color(90f/255f, 90f/255f, 90f/255f);
-	public Color giftClaimed = new Color(0.000076893506f, 152f, 0f);
+	public Color giftClaimed = new Color(0.000076893506f, 152f/255f, 0f);
 	public Color giftCurrent = new Color(0f, 81f/255f, 174f/255f);
 	public Color giftUnasigned = new Color(0f, 81f/255f, 174f/255f);
 

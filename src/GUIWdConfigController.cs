@@ -18,12 +18,11 @@ public class GUIWdConfigController : MonoBehaviour
     public GUIBtnController btnWeaponThrowable;
 
     /// <summary>
-    /// Opens on the suit tab; CleanScene here also advances a running tutorial, since it is called
-    /// without the flag.
+    /// Opens on the suit tab. The tutorial advances once, in the main panel's GoToConf.
     /// </summary>
     void OnEnable() 
     {
-        CleanScene();
+        CleanScene(true);
         panelPlayerSuit.SetActive(true);
         btnSuit.Select(true);
     }
@@ -36,11 +35,9 @@ public class GUIWdConfigController : MonoBehaviour
     void _GoToPlayerSuit() 
     {
         Singleton<ManagerAudio>.instance.clipsController.PlayButtonClick();
-        CleanScene();
+        CleanScene(true);
         panelPlayerSuit.SetActive(true);
         btnSuit.Select(true);
-        // With a tutorial running, a tab switch advances it twice: once in CleanScene and once
-        // here.
         if (Singleton<ManagerTutorial>.instance != null) 
         {
                 Singleton<ManagerTutorial>.instance.mainTutorial.NextStep(null);
@@ -55,7 +52,7 @@ public class GUIWdConfigController : MonoBehaviour
     void _GoToEnemys() 
     {
         Singleton<ManagerAudio>.instance.clipsController.PlayButtonClick();
-        CleanScene();
+        CleanScene(true);
         panelEnemys.SetActive(true);
         btnEnemys.Select(true);
 
@@ -73,7 +70,7 @@ public class GUIWdConfigController : MonoBehaviour
     void _GoToWeaponGun() 
     {
         Singleton<ManagerAudio>.instance.clipsController.PlayButtonClick();
-        CleanScene();
+        CleanScene(true);
         panelWeaponGun.SetActive(true);
         btnWeapongGun.Select(true);
 
@@ -91,7 +88,7 @@ public class GUIWdConfigController : MonoBehaviour
     void _GoToWeaponThrowable() 
     {
         Singleton<ManagerAudio>.instance.clipsController.PlayButtonClick();
-        CleanScene();
+        CleanScene(true);
         panelWeaponThrowable.SetActive(true);
         btnWeaponThrowable.Select(true);
         

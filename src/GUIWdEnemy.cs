@@ -180,6 +180,7 @@ public class GUIWdEnemy : MonoBehaviour
         spBackground.color = Singleton<GUIUtilsManager>.instance.itemGreenLight;
         spBackgroundState.color = Singleton<GUIUtilsManager>.instance.itemGreen;
 
+        lbStateIcon.text = string.Empty;
         NGUITools.SetActive(wdPrice.gameObject, false);
     }
 
@@ -191,6 +192,7 @@ public class GUIWdEnemy : MonoBehaviour
         spBackgroundState.color = Singleton<GUIUtilsManager>.instance.itemBlue;
 
 
+        lbStateIcon.text = string.Empty;
         NGUITools.SetActive(wdPrice.gameObject, false);
 
     }

@@ -42,7 +42,8 @@ public class GUIWdPlayerHealth : MonoBehaviour {
             int currentFr = (int)currentHealth / fr;
 
 
-            imageneVida.spriteName = namesLifes[currentFr++];
+            // Health above the last tenth (an uneven startingHealth, or a heal past it) shows full.
+            imageneVida.spriteName = namesLifes[Mathf.Min(currentFr++, namesLifes.Length - 1)];
 
         }
         

@@ -220,10 +220,9 @@ public class ManagerAds : Singleton<ManagerAds>
                 adsController.admobController.isVideShowStart = AdsState.NONE;
                 Singleton<ManagerAudio>.instance.Unmute();
                 break;
-            // With no pending state, audio is unmuted every frame, so a mute lasts only until the
-            // frame after ADS_SHOWING is handled.
+            // With no pending state, audio stays as the last state left it: muted from ADS_SHOWING
+            // until ADS_CLOSED.
             default:
-                Singleton<ManagerAudio>.instance.Unmute();
                 break;
         }
     }

@@ -95,7 +95,8 @@ public class ManagerAudio : Singleton<ManagerAudio> {
 			if(playingAudioSource != null && playingAudioSource.isPlaying)
 				playingAudioSource.Pause();
 		}else{
-			AudioSource playingAudioSource = GetPlayingAudioSource(musicAudioSource);
+			// The paused track is not playing, so it is found by the clip it keeps.
+			AudioSource playingAudioSource = System.Array.Find(musicAudioSource, s => s.clip != null && !s.isPlaying);
 			if(playingAudioSource != null)
 				playingAudioSource.Play();
 			else
@@ -275,18 +276,20 @@ public class ManagerAudio : Singleton<ManagerAudio> {
 	}
 	
 	/// <summary>
-	/// Same as StartMusic but with no wrap, so the sequence plays once; it shares audioClipIndex
-	/// with the music playlist.
+	/// Same as StartMusic but with no wrap, so the sequence plays once; its own index leaves the
+	/// music playlist's alone. It ends when every fx source is busy.
 	/// </summary>
 	private IEnumerator StartFX(AudioClip[] audioClips, bool FadeOutEnd, AudioSource[] audioSource){
 		
 		AudioSource freeAudioSource = GetFreeAudioSource(audioSource);
-		audioClipIndex = 0;
+		int audioClipIndex = 0;
 		
 		while(audioClipIndex < audioClips.Length)
 		{
 			AudioClip selectedAudioClip = audioClips[audioClipIndex];
 			freeAudioSource = GetFreeAudioSource(audioSource);
+			if(freeAudioSource == null)
+				yield break;
 			freeAudioSource.clip = selectedAudioClip;
 			freeAudioSource.Play();
 			FadeIn(freeAudioSource);

@@ -68,7 +68,7 @@ public class ManagerBundle : Singleton<ManagerBundle> {
 			try {
 				JsonUtility.FromJsonOverwrite (result, data);
 				Singleton<ManagerPushNotifications>.instance.notificacionBundlesStarterLeft.mustShow = data.isStarterPack;
-			} catch (System.InvalidCastException e) {
+			} catch (System.Exception e) when (e is System.InvalidCastException || e is System.ArgumentException) {
 				Logger.LogWarning(TAG, "Elemento mal parseado en Load: " + e.Message);
 				LoadDefault ();
 			}

@@ -17,14 +17,12 @@ public class PlayerHealth : MonoBehaviour
 	private void OnEnable()
 	{
 		GamePlayEvents.OnGameStart += OnGameStart;
-        // Health is refilled on pause end as well as on start and reload.
-        GamePlayEvents.OnGamePauseEnd += OnGameStart;
+        // Health is refilled on start and reload; a pause keeps it.
         GamePlayEvents.OnGameReload += OnGameStart;
     }
     private void OnDisable()
 	{
 		GamePlayEvents.OnGameStart -= OnGameStart;
-        GamePlayEvents.OnGamePauseEnd -= OnGameStart;
         GamePlayEvents.OnGameReload -= OnGameStart;
 
     }

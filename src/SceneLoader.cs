@@ -11,7 +11,7 @@ using UnityEngine.UI;
 /// </summary>
 public class SceneLoader : MonoBehaviour {
 	#region TAG
-	private static Color DEFAULT_LOG_COLOR = new Color(146f, 89f, 14f);
+	private static Color DEFAULT_LOG_COLOR = new Color(146f/255f, 89f/255f, 14f/255f);
 	private static string TAG = "SceneLoader";
 
     private const string SCENE_NAME_00_RESET = "00Reset";

@@ -55,13 +55,13 @@ public class SpawnerWeaponController : SpawnerController
     }
 
     /// <summary>
-    /// Builds the pool with spawnPoints.Length / 2 objects, cycling prefabs from index 1 and
-    /// wrapping to 0. With 2 prefabs and 7 points: 3 objects using prefabs 1, 0, 1. With fewer than
-    /// 2 points the pool is empty.
+    /// Builds the pool with spawnPoints.Length / 2 objects, cycling prefabs from index 0. With 2
+    /// prefabs and 7 points: 3 objects using prefabs 0, 1, 0. With fewer than 2 points the pool is
+    /// empty.
     /// </summary>
     public override void StartSpawn(GameObject parent, GameObject[] prefabs, List<SpawnObjectData> spawnersAvailables, SpawnPositionItem[] spawnPoints)
     {
-        int prefabIndex = 1;
+        int prefabIndex = 0;
         int counter = prefabs.Length;
 
         for (int i = spawnPoints.Length / 2, j = 0; j < i; j++)

@@ -82,6 +82,8 @@ public class AdsTests
 		WatchVideo();
 		Assert.Equal(5, Play.Coins);
 		Assert.Equal(1, Ads.currentsAdsView);
+		// Closed, the next video loads in the background and the sound stays on.
+		Assert.Contains("MasterVol 0, MusicVol 0", Play.Show());
 		Play.NoExceptions();
 	}
 

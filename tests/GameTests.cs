@@ -153,6 +153,7 @@ public class GameTests
 	{
 		Game();
 		ZombieController zombie = Zombie(0, 8);
+		Health.TakeDamage(25);
 		Play.Input("back");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Contains("pnPause/lblTitle: PAUSE", Play.Show());
@@ -163,6 +164,7 @@ public class GameTests
 		Play.Input("back");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Contains("HUD", Play.Show());
+		Assert.Contains("imageneVida [bgLife_8]", Play.Show());
 
 		Health.TakeDamage(200);
 		Play.Input("wait 0.1");
@@ -265,7 +267,7 @@ public class GameTests
 	{
 		Game();
 		GUIWdPlayerHealth hud = One<GUIWdPlayerHealth>();
-		foreach (var (health, sprite) in new[] { (100f, "bgLife_10"), (99f, "bgLife_9"), (47f, "bgLife_4"), (9.5f, "bgLife_0"), (0f, "bgLife_0"), (-15f, "bgLife_0"), (102f, "bgLife_10") })
+		foreach (var (health, sprite) in new[] { (100f, "bgLife_10"), (99f, "bgLife_9"), (47f, "bgLife_4"), (9.5f, "bgLife_0"), (0f, "bgLife_0"), (-15f, "bgLife_0"), (102f, "bgLife_10"), (120f, "bgLife_10") })
 		{
 			hud.UpdateLife(health, 100);
 			Assert.Equal(sprite, hud.imageneVida.spriteName);

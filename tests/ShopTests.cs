@@ -91,6 +91,15 @@ public class ShopTests
 			Assert.Contains("pnBundlePopUp(Clone)/lbBundlePrice: 4.99 EUR", offer);
 			Assert.False(Unlocked(bundle));
 			Play.NoExceptions();
+			// A cut-off save of the offer or of an enemy loads their defaults.
+			Play.Start(null, () =>
+			{
+				PlayerPrefs.SetString(Application.bundleIdentifier + "_ManagerBundle", "{\"isStarterPack\":fal");
+				PlayerPrefs.SetString("garbefen.zombie.survival.Enemy_zombie_lento", "{\"unlock\":tr");
+			});
+			Play.Input("tap MainMenu GoToShop");
+			Assert.Contains("pnBundle/wdBundle/lbTitle: Starter offer", Play.Show());
+			Play.NoExceptions();
 		}
 		finally { File.Delete(prefs); }
 	}

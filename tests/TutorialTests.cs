@@ -21,6 +21,9 @@ public class TutorialTests
 		string arsenal = Play.Show();
 		Assert.Contains("panelPlayerSuit/stepSuit: Choose a suit", arsenal);
 		Assert.DoesNotContain("stepArsenal", arsenal);
+		// Each action advances it one step.
+		Play.Input("tap traje_rojo TutorialStep");
+		Assert.Contains("panelPlayerSuit/stepSuitBuy: Buy it", Play.Show());
 		Play.Input("tap panelArsenal GoToEnemys");
 		Assert.Contains("panelArsenal/stepEnemys: Now the ENEMIES tab", Play.Show());
 		Play.Input("tap MainMenu GoToAchievment");

@@ -83,9 +83,15 @@ namespace UnityEngine
 		public static object FromJson(string json, Type type)
 		{
 			if (string.IsNullOrEmpty(json)) return null;
-			var o = Ser.New(type); JsonConvert.PopulateObject(json, o, settings); return o;
+			var o = Ser.New(type); Populate(json, o); return o;
 		}
-		public static void FromJsonOverwrite(string json, object objectToOverwrite) { if (!string.IsNullOrEmpty(json)) JsonConvert.PopulateObject(json, objectToOverwrite, settings); }
+		public static void FromJsonOverwrite(string json, object objectToOverwrite) { if (!string.IsNullOrEmpty(json)) Populate(json, objectToOverwrite); }
+		/// <summary>Malformed JSON throws ArgumentException, as the engine's parser does.</summary>
+		static void Populate(string json, object o)
+		{
+			try { JsonConvert.PopulateObject(json, o, settings); }
+			catch (JsonException e) { throw new ArgumentException("JSON parse error: " + e.Message, e); }
+		}
 	}
 
 	public class TextAsset : Object
