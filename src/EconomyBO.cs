@@ -19,5 +19,5 @@ public class EconomyBO
 	public WeaponThrowableBO[] weapon_throwable;
 	public AdsBO[] ads;
 	public AdsPlayerBO[] ads_player;
-	public AdsPlayerPurchaserB0[] ads_player_purchaser;
+	public AdsPlayerPurchaserBO[] ads_player_purchaser;
 }

@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Ads (J15–J19): banner, interstitial, coins for a video, cross-promotion, tiers, and their rules.</summary>
+/// <summary>Ads: banner, interstitial, coins for a video, cross-promotion, tiers, and their rules.</summary>
 public class AdsTests
 {
 	const string BANNER = "(AdMob banner shown)";
@@ -26,7 +26,7 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void J15_the_banner_shows_in_the_menu_hides_in_the_game_and_never_once_ads_are_removed()
+	public void The_banner_shows_in_the_menu_hides_in_the_game_and_never_once_ads_are_removed()
 	{
 		Play.Start();
 		Assert.Contains(BANNER, Play.Show());
@@ -50,9 +50,9 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void J16_an_interstitial_comes_after_a_game_over_and_on_returning_to_the_menu_when_the_chronometer_allows()
+	public void An_interstitial_comes_after_a_game_over_and_on_returning_to_the_menu_when_the_chronometer_allows()
 	{
-		// The game scene is another issue's: the game over is raised from the main menu.
+		// The game over is raised from the main menu, without the game scene.
 		Play.Start();
 		GamePlayEvents.GameOver();
 		Play.Input("wait 1");
@@ -74,7 +74,7 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void J17_watching_a_video_gives_the_reward_once_and_counts_the_view()
+	public void Watching_a_video_gives_the_reward_once_and_counts_the_view()
 	{
 		Play.Start();
 		Play.Input("tap MainMenu GoToWatchVideo");
@@ -88,7 +88,7 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void J18_in_house_ads_show_a_random_ad_open_its_store_reward_on_close_and_the_banner_rotates()
+	public void In_house_ads_show_a_random_ad_open_its_store_reward_on_close_and_the_banner_rotates()
 	{
 		Play.Start(0.5f);
 		Build.Set(Tier, "currentAdsPlayer", new AdsPlayer(99, 60, 5, 0, 100));
@@ -118,7 +118,7 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void J19_a_new_day_moves_to_the_tier_of_the_days_played_resets_the_views_and_is_kept()
+	public void A_new_day_moves_to_the_tier_of_the_days_played_resets_the_views_and_is_kept()
 	{
 		string file = Play.PrefsFile();
 		Play.Start(file, () => { Play.Yesterday(); PlayerPrefs.SetString(TIER, "3"); PlayerPrefs.SetString(VIEWS, "5"); });

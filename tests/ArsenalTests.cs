@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J6–J10: the arsenal's four tabs and the coins, from the main menu; and the buying rules under them.</summary>
+/// <summary>The arsenal's four tabs and the coins, from the main menu; and the buying rules under them.</summary>
 public class ArsenalTests
 {
 	const string ARSENAL = "MainMenu/panelArsenal/";
@@ -19,7 +19,7 @@ public class ArsenalTests
 	}
 
 	[Fact]
-	public void J6_suits_refuse_without_coins_then_unlock_grow_their_pips_and_dress_the_player()
+	public void Suits_refuse_without_coins_then_unlock_grow_their_pips_and_dress_the_player()
 	{
 		OpenArsenal();
 		Play.Input("tap traje_rojo ShowInfo");
@@ -62,7 +62,7 @@ public class ArsenalTests
 	}
 
 	[Fact]
-	public void J7_enemies_unlock_and_the_chosen_ones_are_those_a_game_spawns()
+	public void Enemies_unlock_and_the_chosen_ones_are_those_a_game_spawns()
 	{
 		OpenArsenal("GoToEnemys", 15);
 		Assert.Contains("gridView/zombie_lento/lbState: EQUIP", Play.Show());
@@ -93,7 +93,7 @@ public class ArsenalTests
 	}
 
 	[Fact]
-	public void J8_guns_unlock_upgrade_and_the_equipped_one_is_the_gun_of_the_game()
+	public void Guns_unlock_upgrade_and_the_equipped_one_is_the_gun_of_the_game()
 	{
 		OpenArsenal("GoToWeaponGun", 20);
 		Assert.Contains("gridView/arma_rayos_azules/lbState: Equipped", Play.Show());
@@ -112,7 +112,7 @@ public class ArsenalTests
 	}
 
 	[Fact]
-	public void J9_throwables_go_to_the_slot_chosen_in_the_popup()
+	public void Throwables_go_to_the_slot_chosen_in_the_popup()
 	{
 		OpenArsenal("GoToWeaponThrowable", 10);
 		Play.Input("tap arma_bola_fuego ShowInfo");
@@ -135,7 +135,7 @@ public class ArsenalTests
 	}
 
 	[Fact]
-	public void J10_the_coins_shown_follow_gifts_and_purchases()
+	public void The_coins_shown_follow_gifts_and_purchases()
 	{
 		Play.Start();
 		Billing.Give(CurrencyType.HARD, 7);

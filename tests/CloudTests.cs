@@ -6,7 +6,7 @@ using SavedGames;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J33: sign-in and the cloud copy, each run a device started from the start scene.</summary>
+/// <summary>Sign-in and the cloud copy, each run a device started from the start scene.</summary>
 public class CloudTests : IDisposable
 {
 	readonly string file = Play.PrefsFile();

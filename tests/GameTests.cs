@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>A game (J20–J27) from the main menu, on typed input, and the rules it rests on.</summary>
+/// <summary>A game from the main menu, on typed input, and the rules it rests on.</summary>
 public class GameTests
 {
 	static T One<T>() where T : Object => Object.FindObjectOfType<T>();
@@ -35,7 +35,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J20_the_game_starts_behind_the_overlay_the_pad_walks_and_the_camera_pulls_in_at_a_wall()
+	public void The_game_starts_behind_the_overlay_the_pad_walks_and_the_camera_pulls_in_at_a_wall()
 	{
 		Play.Start();
 		Play.Input("tap MainMenu GoToPlay");
@@ -55,7 +55,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J21_a_tap_fires_at_an_enemy_in_line_until_it_dies_and_reload_refills()
+	public void A_tap_fires_at_an_enemy_in_line_until_it_dies_and_reload_refills()
 	{
 		Game();
 		ZombieController zombie = Zombie(0.2f, 8);
@@ -76,7 +76,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J22_a_slot_picks_a_throwable_that_bursts_on_the_enemies_around()
+	public void A_slot_picks_a_throwable_that_bursts_on_the_enemies_around()
 	{
 		Game();
 		ZombieController a = Zombie(0.5f, 7), b = Zombie(2f, 7.5f), far = Zombie(-5f, 7);
@@ -93,7 +93,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J23_enemies_spawn_at_zone_points_walk_up_and_hurt_less_the_defence()
+	public void Enemies_spawn_at_zone_points_walk_up_and_hurt_less_the_defence()
 	{
 		Play.Start();
 		Play.Input("tap MainMenu GoToPlay");
@@ -110,7 +110,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J24_coins_health_and_ammo_are_taken_and_go_back_to_their_pools()
+	public void Coins_health_and_ammo_are_taken_and_go_back_to_their_pools()
 	{
 		Game();
 		Spawner(SpawnItemsType.Goods).DoSpawn();
@@ -135,7 +135,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J25_the_HUD_shows_the_health_sprite_the_score_and_the_high_score()
+	public void The_HUD_shows_the_health_sprite_the_score_and_the_high_score()
 	{
 		Game();
 		Health.TakeDamage(25);
@@ -149,7 +149,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J26_pause_game_over_Revive_Restart_and_the_menu()
+	public void Pause_game_over_Revive_Restart_and_the_menu()
 	{
 		Game();
 		ZombieController zombie = Zombie(0, 8);
@@ -189,7 +189,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J27_a_zone_trigger_moves_spawning_to_its_points()
+	public void A_zone_trigger_moves_spawning_to_its_points()
 	{
 		Game();
 		Walk(100, 2.2f);

@@ -7,7 +7,7 @@ public class LoadingTests
 	static int Windows() => Regex.Matches(Play.Show(), "wdLoading/lblLoading: Loading...").Count;
 
 	[Fact]
-	public void J38_the_loading_windows_hold_the_back_key_until_the_main_scene_has_loaded()
+	public void The_loading_windows_hold_the_back_key_until_the_main_scene_has_loaded()
 	{
 		Play.Start();
 		Play.Input("tap MainMenu GoToPlay");

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J2–J5: menu sections, settings, audio levels and language, and the rules they rest on.</summary>
+/// <summary>Menu sections, settings, audio levels and language, and the rules they rest on.</summary>
 public class MenuTests
 {
 	/// <summary>Starts the game as the host does with --prefs FILE, the device in the given language.</summary>
@@ -23,7 +23,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J2_each_section_opens_its_panel_and_back_returns_to_the_main_panel()
+	public void Each_section_opens_its_panel_and_back_returns_to_the_main_panel()
 	{
 		Play.Start();
 		GUIWdMainController m = UnityEngine.Object.FindObjectOfType<GUIWdMainController>();
@@ -51,7 +51,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_settings_toggle_redraw_pause_the_music_and_are_kept_across_a_restart()
+	public void Settings_toggle_redraw_pause_the_music_and_are_kept_across_a_restart()
 	{
 		Launch(Play.PrefsFile());
 		Play.Input("tap MainMenu GoToConfiguration");
@@ -83,7 +83,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_group_levels_go_to_the_mixer_in_decibels_are_kept_and_applied_at_start()
+	public void Group_levels_go_to_the_mixer_in_decibels_are_kept_and_applied_at_start()
 	{
 		Launch(Play.PrefsFile());
 		ManagerAudio audio = ManagerAudio.instance;
@@ -111,7 +111,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_clips_play_on_free_sources_of_their_pool_and_are_dropped_when_busy_or_effects_are_off()
+	public void Clips_play_on_free_sources_of_their_pool_and_are_dropped_when_busy_or_effects_are_off()
 	{
 		Play.Start();
 		ManagerAudio audio = ManagerAudio.instance;
@@ -136,7 +136,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J5_texts_come_from_the_system_language_then_the_one_chosen_and_kept()
+	public void Texts_come_from_the_system_language_then_the_one_chosen_and_kept()
 	{
 		Launch(Play.PrefsFile(), SystemLanguage.Spanish);
 		Play.Input("tap MainMenu GoToConfiguration");

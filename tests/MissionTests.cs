@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J28–J32: daily missions, daily gift, achievements data, local notifications, in-game messages. Shots,
+/// Daily missions, daily gift, achievements data, local notifications, in-game messages. Shots,
 /// throws, coins and kills happen in the game scene; here they come through the GamePlayEvents raisers
 /// the game calls, from the main menu.
 /// </summary>
@@ -27,7 +27,7 @@ public class MissionTests
 		.Where(l => l.Contains("/gridView/") && l.Contains("/" + field + ": ")).Select(l => l.Substring(l.IndexOf(": ") + 2)));
 
 	[Fact]
-	public void J28_events_advance_the_missions_a_message_shows_and_claims_pay_once_or_twice_after_the_ad()
+	public void Events_advance_the_missions_a_message_shows_and_claims_pay_once_or_twice_after_the_ad()
 	{
 		string prefs = Play.PrefsFile();
 		Play.Start(prefs);
@@ -105,7 +105,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void J29_a_new_day_or_the_testing_panel_makes_the_next_gift_current_kept_across_a_restart()
+	public void A_new_day_or_the_testing_panel_makes_the_next_gift_current_kept_across_a_restart()
 	{
 		string prefs = Play.PrefsFile();
 		string Gifts() => string.Join(" ", Singleton<ManagerDailyGift>.instance.gifts.Select(g => g.status.ToString()[0]));
@@ -123,7 +123,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void J30_achievements_of_each_type_come_from_the_data()
+	public void Achievements_of_each_type_come_from_the_data()
 	{
 		Play.Start();
 		AchievementDAO dao = Singleton<EconomyManager>.instance.achievementDAO;
@@ -135,7 +135,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void J31_going_to_the_background_schedules_the_notices_with_notifications_on_and_coming_back_cancels_them()
+	public void Going_to_the_background_schedules_the_notices_with_notifications_on_and_coming_back_cancels_them()
 	{
 		Play.Start();
 		string Scheduled() => string.Join(" | ", LocalNotifications.Scheduled.Select(n => $"{n.id} {n.delayMinutes} {n.title} - {n.message}"));
@@ -176,7 +176,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void J32_queued_messages_show_one_at_a_time()
+	public void Queued_messages_show_one_at_a_time()
 	{
 		Play.Start();
 		Raise(GamePlayEvents.ShootInGame, 10);

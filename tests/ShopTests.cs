@@ -4,7 +4,7 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J11–J14: the shop, the offers, the economy data and the testing panel.</summary>
+/// <summary>The shop, the offers, the economy data and the testing panel.</summary>
 public class ShopTests
 {
 	/// <summary>Puts a saved timer's save back in time, as if the game had been closed until `left` seconds remain.</summary>
@@ -25,7 +25,7 @@ public class ShopTests
 	};
 
 	[Fact]
-	public void J11_shop_rows_show_price_and_amount_and_a_paid_store_gives_the_bundle_coins_and_no_ads()
+	public void Shop_rows_show_price_and_amount_and_a_paid_store_gives_the_bundle_coins_and_no_ads()
 	{
 		Play.Start();
 		Play.Input("tap MainMenu GoToShop");
@@ -59,7 +59,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void J12_the_starter_offer_counts_down_goes_and_a_bundle_of_a_locked_item_follows_across_restarts()
+	public void The_starter_offer_counts_down_goes_and_a_bundle_of_a_locked_item_follows_across_restarts()
 	{
 		string prefs = Play.PrefsFile();
 		try
@@ -105,7 +105,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void J13_every_DAO_hands_the_game_the_values_of_Economy_json()
+	public void Every_DAO_hands_the_game_the_values_of_Economy_json()
 	{
 		Resources.Load<TextAsset>("Economy");
 		string original = Engine.ResourcesPath, dir = Path.Combine(Path.GetTempPath(), "shop-j13-" + Guid.NewGuid());
@@ -155,7 +155,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void J14_the_testing_panel_gives_coins_and_gifts_in_a_development_build_and_hides_in_a_release_build()
+	public void The_testing_panel_gives_coins_and_gifts_in_a_development_build_and_hides_in_a_release_build()
 	{
 		Play.Start(null, () => Engine.DevelopmentBuild = true);
 		Play.Input("tap Testing OpenPanelTesting");

@@ -4,7 +4,7 @@ using Xunit;
 public class StartTests
 {
 	[Fact]
-	public void J1_the_start_scene_turns_the_splash_and_opens_the_main_menu()
+	public void The_start_scene_turns_the_splash_and_opens_the_main_menu()
 	{
 		Play.Start(0.5f);
 		Assert.Contains("Splash/pnSplashCompany/lblCompany", Play.Show());

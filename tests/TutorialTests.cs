@@ -6,7 +6,7 @@ using Xunit;
 public class TutorialTests
 {
 	[Fact]
-	public void J34_the_tutorial_advances_from_the_arsenal_shows_in_a_new_menu_and_stays_finished_after_a_restart()
+	public void The_tutorial_advances_from_the_arsenal_shows_in_a_new_menu_and_stays_finished_after_a_restart()
 	{
 		string prefs = Play.PrefsFile();
 		Play.Start(prefs);
@@ -51,7 +51,7 @@ public class TutorialTests
 	}
 
 	[Fact]
-	public void J35_the_intro_popup_shows_step_two_with_the_coins_animated_then_hides_its_canvas()
+	public void The_intro_popup_shows_step_two_with_the_coins_animated_then_hides_its_canvas()
 	{
 		Play.Start();
 		Assert.Contains("PopUpInicio/popUp1", Play.Show());

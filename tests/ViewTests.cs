@@ -4,7 +4,7 @@ using Xunit;
 public class ViewTests
 {
 	[Fact]
-	public void J36_the_viewport_camera_fits_the_suit_tab_markers_and_is_off_while_they_are_hidden()
+	public void The_viewport_camera_fits_the_suit_tab_markers_and_is_off_while_they_are_hidden()
 	{
 		Play.Start();
 		Camera cam = GameObject.Find("CameraSuitPreview").GetComponent<Camera>();
@@ -18,7 +18,7 @@ public class ViewTests
 	}
 
 	[Fact]
-	public void J37_the_count_and_fill_effects_reach_their_exact_targets_over_the_duration_while_the_game_is_paused()
+	public void The_count_and_fill_effects_reach_their_exact_targets_over_the_duration_while_the_game_is_paused()
 	{
 		Play.Start();
 		UILabel coins = GameObject.Find("lblCoins").GetComponent<UILabel>();

@@ -4,7 +4,7 @@ using System;
 /// Same fields as AdsPlayerBO, filled from the ads_player_purchaser array.
 /// </summary>
 [Serializable]
-public class AdsPlayerPurchaserB0
+public class AdsPlayerPurchaserBO
 {
 	public int days_played_without_purchase;
 	public int time_between_interstitial;
