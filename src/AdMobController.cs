@@ -66,7 +66,7 @@ public class AdmobController : IAds
         {
             rewardBasedVideo.OnAdLoaded -= this.HandleInterstitialIncentivizeLoaded;
             rewardBasedVideo.OnAdFailedToLoad -= this.HandleInterstitialIncentivizeFailedToLoad;
-            rewardBasedVideo.OnAdClosed -= this.HandleInterstitiaIncentivizeClosed;
+            rewardBasedVideo.OnAdClosed -= this.HandleInterstitialIncentivizeClosed;
             rewardBasedVideo.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
         }
     }
@@ -231,7 +231,7 @@ public class AdmobController : IAds
         Logger.Log(TAG, "InitVideoIncentived step 1: ", CHANNELS.ADS);
         rewardBasedVideo.OnAdLoaded += this.HandleInterstitialIncentivizeLoaded;
         rewardBasedVideo.OnAdFailedToLoad += this.HandleInterstitialIncentivizeFailedToLoad;
-        rewardBasedVideo.OnAdClosed += this.HandleInterstitiaIncentivizeClosed;
+        rewardBasedVideo.OnAdClosed += this.HandleInterstitialIncentivizeClosed;
         rewardBasedVideo.OnAdRewarded += this.HandleRewardBasedVideoRewarded;
         Logger.Log(TAG, "InitVideoIncentived step 2: ", CHANNELS.ADS);
     }
@@ -240,7 +240,7 @@ public class AdmobController : IAds
     /// Reloads the rewarded video as soon as it closes so the next request can show immediately.
     /// The callback only runs if the reward event fired.
     /// </summary>
-    private void HandleInterstitiaIncentivizeClosed(object sender, EventArgs e)
+    private void HandleInterstitialIncentivizeClosed(object sender, EventArgs e)
     {
         RequestNewVideoReward();
         isVideShowStart = AdsState.ADS_CLOSED;

@@ -68,7 +68,7 @@ public class AdsController
     /// AdMob counts rewarded views through its show flag. The custom and default paths count them
     /// here instead, so each path counts once.
     /// </summary>
-    public void ShowAdVideoWithPosProcess(ADS_TYPE_CONTROLLER adsType, DoSomethingOnCloseAds doSomethingOnCloseAds)
+    public void ShowAdVideoWithPostProcess(ADS_TYPE_CONTROLLER adsType, DoSomethingOnCloseAds doSomethingOnCloseAds)
     {
         switch (adsType)
         {

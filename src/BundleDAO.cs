@@ -43,7 +43,7 @@ public class BundleDAO : GenericDAO {
 	/// Gets bundlest to billing manager. 
 	/// </summary>
 	/// <returns>The bundlest to billing manager.</returns>
-	public VirtualBundle[] GetBundlestToBillingManager () {
+	public VirtualBundle[] GetBundlesToBillingManager () {
 		List<VirtualBundle> tmp = new List<VirtualBundle>();
 		BundleStarterBO p = this.bundlesStarterPack[0];
 		tmp.Add (new VirtualBundle("aom.zombie.survival."+p.bundle_id, p.bundle_id, new BillingGainBundle(p.bundle_id), new PurchaseTypeMarket(p.console_id, 1.99)));
@@ -59,7 +59,7 @@ public class BundleDAO : GenericDAO {
 	/// Gets bundlest tu billing fake manager.
 	/// </summary>
 	/// <returns>The bundlest tu billing fake manager.</returns>
-	public VirtualBundle[] GetBundlestFakeToBillingManager () {
+	public VirtualBundle[] GetBundlesFakeToBillingManager () {
 		List<string> controlDuplicates = new List<string>();
 		List<VirtualBundle> tmp = new List<VirtualBundle>();
 		BundleStarterBO p = this.bundlesStarterPack[0];

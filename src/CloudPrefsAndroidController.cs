@@ -26,10 +26,10 @@ public class CloudPrefsAndroidController : CloudPrefsController {
 
 		if (isLocalAndGoogleSameAccount) {
 			if (cloudDataPrefs.idGooglePlay != prefsData.idGooglePlay) {
-				LaunchConflictBetweentUser();
+				LaunchConflictBetweenUser();
 			}
 			else if (prefsData.lastIdSaved != cloudDataPrefs.id || prefsData.playerGlobalPlayTime < cloudDataPrefs.playerGlobalPlayTime) {
-				LaunchConflictBetweentData();
+				LaunchConflictBetweenData();
 			}
 			else {
 				DiscardCloudData();
@@ -40,7 +40,7 @@ public class CloudPrefsAndroidController : CloudPrefsController {
 			// Here only isLocalUserLoged decides, because the outer branch already means the
 			// accounts differ.
 			if (isLocalUserLoged && !isLocalAndGoogleSameAccount) {
-				LaunchConflictBetweentUser();
+				LaunchConflictBetweenUser();
 			}
 			else {
 				DiscardUnknowReason();

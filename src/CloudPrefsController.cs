@@ -242,7 +242,7 @@ public abstract class CloudPrefsController : MonoBehaviour
         Singleton<CloudManager>.instance.LoadGame();
     }
 
-    public void LaunchConflictBetweentUser(){
+    public void LaunchConflictBetweenUser(){
         Logger.Log(TAG, "Conflict between users on ReadDataDaily -> local: " + prefsData.idGooglePlay + ", google: " + Singleton<ManagerSocial>.instance.PlayerId());
         // With no UI root to host the dialog, the conflict is dropped and the cloud is only marked
         // initialized. CheckConflict shows it later when a UI root is enabled.
@@ -255,7 +255,7 @@ public abstract class CloudPrefsController : MonoBehaviour
             LaunchEventCloudInitialized();
         }
     }
-    public void LaunchConflictBetweentData(){
+    public void LaunchConflictBetweenData(){
         Logger.Log(TAG, "Conflict with other device or cloud time up than local [device:" + prefsData.lastIdSaved + 
                                                                    ", timePlayed: " + prefsData.playerGlobalPlayTime + "]"+
                                               " cloud [id:" + cloudDataPrefs.id + 

@@ -29,7 +29,7 @@ public partial class GameNotificationController : Singleton<GameNotificationCont
             // Cleared before the coroutine starts, so calls arriving while a message is on screen
             // are queued.
             canLaunchNotification = false;
-            StartCoroutine(showMessageCorutine(new List<MessageNotification> {notification}, 2.0f, pnNotification));
+            StartCoroutine(showMessageCoroutine(new List<MessageNotification> {notification}, 2.0f, pnNotification));
         }
         else
         {
@@ -42,7 +42,7 @@ public partial class GameNotificationController : Singleton<GameNotificationCont
         if (canLaunchNotification)
         {
             canLaunchNotification = false;
-            StartCoroutine(showMessageCorutine(notifications, 2.0f, pnNotification));
+            StartCoroutine(showMessageCoroutine(notifications, 2.0f, pnNotification));
         }
         else
         {
@@ -62,7 +62,7 @@ public partial class GameNotificationController : Singleton<GameNotificationCont
         {
             canLaunchNotification = false;
             MessageNotification notification = notificationList.Pop();
-            StartCoroutine(showMessageCorutine(new List<MessageNotification>() { notification }, 2.0f, pnNotification));
+            StartCoroutine(showMessageCoroutine(new List<MessageNotification>() { notification }, 2.0f, pnNotification));
         }
         else 
         { 

@@ -20,7 +20,7 @@ public partial class GameNotificationController
     /// the title, its first sprite the icon) for the given seconds, removes it and then goes on
     /// with the queued messages.
     /// </summary>
-    private IEnumerator showMessageCorutine(List<MessageNotification> notifications, float seconds, GameObject prefab)
+    private IEnumerator showMessageCoroutine(List<MessageNotification> notifications, float seconds, GameObject prefab)
     {
         GameObject popup = NGUITools.AddChild(currentUIRoot, prefab);
         UILabel lblTitle = popup.GetComponentInChildren<UILabel>();

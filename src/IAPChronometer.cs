@@ -23,7 +23,7 @@ public class IAPChronometer : Singleton<IAPChronometer>, ITimeable {
 			// A true return is treated as the offer running out, so the wait restarts and the
 			// bundle is cleared.
 			chronoControllerWaiting.Reload ();
-			Singleton<ManagerBundle>.instance.ReloadBunde ();
+			Singleton<ManagerBundle>.instance.ReloadBundle ();
 		}
 		// si se acaba el tiempo de espera, mostramos el bundle
 		if (chronoControllerWaiting.AddTime (timeAmount)) {

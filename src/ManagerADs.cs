@@ -98,7 +98,7 @@ public class ManagerAds : Singleton<ManagerAds>
     /// </summary>
     public void LoadNewAdInterstitial(DoSomethingOnCloseAds doAction)
     {
-        adsController.ShowAdVideoWithPosProcess(Singleton<AdsPlayerManager>.instance.nextType(bannerType: true), doAction);
+        adsController.ShowAdVideoWithPostProcess(Singleton<AdsPlayerManager>.instance.nextType(bannerType: true), doAction);
     }
 
     private void OnBackAds()
@@ -112,10 +112,10 @@ public class ManagerAds : Singleton<ManagerAds>
     /// </summary>
     public void LoadVideoReward_GiveAllCurrency()
     {
-        if (CanWathcVideoReward())
+        if (CanWatchVideoReward())
         {
             Logger.Log(TAG, "Showing ads for coins ", CHANNELS.ADS);
-            adsController.ShowAdVideoWithPosProcess(Singleton<AdsPlayerManager>.instance.nextType(bannerType: false), GiveAllCurrency);
+            adsController.ShowAdVideoWithPostProcess(Singleton<AdsPlayerManager>.instance.nextType(bannerType: false), GiveAllCurrency);
         }
         else
             NGUITools.AddChild(UIRootController.currentUIRoot, pnNoAdsAvailable);
@@ -131,9 +131,9 @@ public class ManagerAds : Singleton<ManagerAds>
             OnWatchVideoRewards();
     }
 
-    public bool CanWathcVideoReward()
+    public bool CanWatchVideoReward()
     {
-        Logger.Log(TAG, "CanWathcVideoReward: " + (currentsAdsView < LIMIT_REWARDS_ADS_AVAILABLES) + ", LIMIT_REWARDS_ADS_AVAILABLES: " + LIMIT_REWARDS_ADS_AVAILABLES, CHANNELS.ADS);
+        Logger.Log(TAG, "CanWatchVideoReward: " + (currentsAdsView < LIMIT_REWARDS_ADS_AVAILABLES) + ", LIMIT_REWARDS_ADS_AVAILABLES: " + LIMIT_REWARDS_ADS_AVAILABLES, CHANNELS.ADS);
         return currentsAdsView < LIMIT_REWARDS_ADS_AVAILABLES;
 
     }

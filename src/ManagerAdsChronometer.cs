@@ -9,7 +9,7 @@ public class ManagerAdsChronometer : Singleton<ManagerAdsChronometer>, ITimeable
     [SerializeField]
     private ChronometerItemsController chrono;
 
-    private string KEY_PLAYER_PRFS { get { return "garbefen.zombie.survival._ManagerAdsChronometer"; } }
+    private string KEY_PLAYER_PREFS { get { return "garbefen.zombie.survival._ManagerAdsChronometer"; } }
 
     public bool isAdsAvailable { get { return chrono.data.isAvailable; } }
 
@@ -52,7 +52,7 @@ public class ManagerAdsChronometer : Singleton<ManagerAdsChronometer>, ITimeable
     /// </summary>
     void Load()
     {
-        chrono = new ChronometerItemsController(KEY_PLAYER_PRFS, Singleton<AdsPlayerManager>.instance.secondsBetweenAds, Singleton<EconomyManager>.instance.adsDAO.GetTimeFirstIntersticial());
+        chrono = new ChronometerItemsController(KEY_PLAYER_PREFS, Singleton<AdsPlayerManager>.instance.secondsBetweenAds, Singleton<EconomyManager>.instance.adsDAO.GetTimeFirstIntersticial());
         chrono.Load(false);
     }
 }

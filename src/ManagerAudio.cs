@@ -122,7 +122,7 @@ public class ManagerAudio : Singleton<ManagerAudio> {
 	/// Plays on a source owned by the caller, such as an enemy, so overlapping enemy sounds are not
 	/// limited by the pools here.
 	/// </summary>
-	public void PlayoOutsideFx(AudioClip selectedAudioClip, AudioSource freeAudioSource){
+	public void PlayOutsideFx(AudioClip selectedAudioClip, AudioSource freeAudioSource){
 		if(!isEffectEnable)
 			return;
 		

@@ -45,8 +45,8 @@ public class ManagerBilling : Singleton<ManagerBilling>
 		foreach (VirtualCurrencyPack pack in store.packs) {
 			Singleton<EconomyManager>.instance.billingDAO.LoadBillingPack(pack);
 		}
-		store.bundles = Singleton<EconomyManager>.instance.bundleDAO.GetBundlestToBillingManager();
-		store.bundlesFake = Singleton<EconomyManager>.instance.bundleDAO.GetBundlestFakeToBillingManager();
+		store.bundles = Singleton<EconomyManager>.instance.bundleDAO.GetBundlesToBillingManager();
+		store.bundlesFake = Singleton<EconomyManager>.instance.bundleDAO.GetBundlesFakeToBillingManager();
 
 		List<string> productIds = new List<string>();
 		foreach (VirtualMarket item in GetMarketItems()) {

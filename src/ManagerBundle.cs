@@ -93,7 +93,7 @@ public class ManagerBundle : Singleton<ManagerBundle> {
 	/// <summary>
 	/// Reload bundle logic.
 	/// </summary>
-    public void ReloadBunde()
+    public void ReloadBundle()
     {
         this.data.currentBundle = null;
 		this.Save ();
@@ -110,7 +110,7 @@ public class ManagerBundle : Singleton<ManagerBundle> {
 			currentBundle.Give ();
 		}
 		// Runs even when there is no bundle, so listeners still get OnBundleReload.
-		this.ReloadBunde ();
+		this.ReloadBundle ();
 	}
 
 	/// <summary>

@@ -56,7 +56,7 @@ public abstract class PlayerShootController : MonoBehaviour
 		// No upper bound; ammo can exceed startingBullet.
 		currentBullet += amount;
 
-		Singleton<ManagerAudio>.instance.PlayoOutsideFx(chargeGunClip, audioSource);
+		Singleton<ManagerAudio>.instance.PlayOutsideFx(chargeGunClip, audioSource);
 	}
 	public void ChargeAll()
 	{

@@ -70,7 +70,7 @@ public class PlayerShootingGun : PlayerShootController
             currentBullet--;
 			timer = 0f;
 
-			Singleton<ManagerAudio>.instance.PlayoOutsideFx(shootGunClip, audioSource);
+			Singleton<ManagerAudio>.instance.PlayOutsideFx(shootGunClip, audioSource);
             
 			gunLight.enabled = true;
 

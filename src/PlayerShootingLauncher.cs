@@ -61,7 +61,7 @@ public class PlayerShootingLauncher : PlayerShootController
             currentBullet--;
             timer = 0f;
 
-			Singleton<ManagerAudio>.instance.PlayoOutsideFx(shootGunClip, audioSource);
+			Singleton<ManagerAudio>.instance.PlayOutsideFx(shootGunClip, audioSource);
 
 			// Spawned at the launcher with no rotation; LaunchItem gets the aim and this
 			// transform.

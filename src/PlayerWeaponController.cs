@@ -41,7 +41,7 @@ public class PlayerWeaponController : MonoBehaviour
     public void ChangeGun(int gun)
     {
         currentGun = gun;
-        Singleton<ManagerAudio>.instance.PlayoOutsideFx(shootControllers[currentGun].chargeGunClip, shootControllers[currentGun].audioSource);
+        Singleton<ManagerAudio>.instance.PlayOutsideFx(shootControllers[currentGun].chargeGunClip, shootControllers[currentGun].audioSource);
     }
 
     public void ChargeMain()

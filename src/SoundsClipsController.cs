@@ -106,15 +106,15 @@ public class SoundsClipsController :MonoBehaviour {
 	/// Enemy sounds play on the zombie's own source, replacing any clip it was playing.
 	/// </summary>
 	public void PlayZombieTakeDamage( AudioSource audioSource ){
-		Singleton<ManagerAudio>.instance.PlayoOutsideFx( zombieDamageClip , audioSource);
+		Singleton<ManagerAudio>.instance.PlayOutsideFx( zombieDamageClip , audioSource);
 	}
 	
 	public void PlayZombieDeath( AudioSource audioSource ){
-		Singleton<ManagerAudio>.instance.PlayoOutsideFx( zombieDeathClip, audioSource );
+		Singleton<ManagerAudio>.instance.PlayOutsideFx( zombieDeathClip, audioSource );
 	}
 	
 	public void PlayZombieAttack( AudioSource audioSource ){
-		Singleton<ManagerAudio>.instance.PlayoOutsideFx( zombieAttackClip, audioSource );
+		Singleton<ManagerAudio>.instance.PlayOutsideFx( zombieAttackClip, audioSource );
 	}
 #endregion 
 
@@ -124,15 +124,15 @@ public class SoundsClipsController :MonoBehaviour {
 	/// No helper exists for shieldPicked; that clip goes unplayed here.
 	/// </summary>
 	public void PlayHealthPicked(AudioSource audioSource){
-		Singleton<ManagerAudio>.instance.PlayoOutsideFx(healthPicked, audioSource);
+		Singleton<ManagerAudio>.instance.PlayOutsideFx(healthPicked, audioSource);
 	}
 	
 	public void PlayBulletPcked(AudioSource audioSource){
-		Singleton<ManagerAudio>.instance.PlayoOutsideFx(bulletPcked, audioSource);
+		Singleton<ManagerAudio>.instance.PlayOutsideFx(bulletPcked, audioSource);
 	}
 
 	public void PlayCoinPicked(AudioSource audioSource){
-		Singleton<ManagerAudio>.instance.PlayoOutsideFx(coinPicked, audioSource);
+		Singleton<ManagerAudio>.instance.PlayOutsideFx(coinPicked, audioSource);
 	}
 	#endregion 
 }

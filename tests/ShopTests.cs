@@ -225,8 +225,8 @@ public class ShopTests
 		};
 		BundleDAO dao = new BundleDAO(e);
 		Assert.Equal(new[] { "aom.zombie.survival.a:100", "aom.zombie.survival.b:200" }, dao.GetBundles().ConvertAll(b => b.id + ":" + b.price.amount));
-		Assert.Equal(new[] { "aom.zombie.survival.s", "aom.zombie.survival.a", "aom.zombie.survival.b" }, Array.ConvertAll(dao.GetBundlestToBillingManager(), b => b.id));
-		Assert.Equal(new[] { "s_1", "c" }, Array.ConvertAll(dao.GetBundlestFakeToBillingManager(), b => b.id));
+		Assert.Equal(new[] { "aom.zombie.survival.s", "aom.zombie.survival.a", "aom.zombie.survival.b" }, Array.ConvertAll(dao.GetBundlesToBillingManager(), b => b.id));
+		Assert.Equal(new[] { "s_1", "c" }, Array.ConvertAll(dao.GetBundlesFakeToBillingManager(), b => b.id));
 	}
 
 	[Fact]
