@@ -25,11 +25,9 @@ public class AchievementDAO : GenericDAO
 		{
 			for (int i = 0, count = achievmentBO.Length; i < count; i++) 
 			{
-				string gpg_id = string.Empty;
-				gpg_id = achievmentBO[i].gpg_id;
 				// reward_type must exactly match a CurrencyType name, or Enum.Parse throws.
-				achievmentList.Add (new Achievment(achievmentBO[i].icon,achievmentBO[i].id,gpg_id,achievmentBO[i].amount_to_reach,
-					new RewardAchievment((CurrencyType)(int)Enum.Parse(typeof(CurrencyType),achievmentBO [i].reward_type) ,achievmentBO[i].reward_amount)));
+				achievmentList.Add (new Achievment(achievmentBO[i].icon,achievmentBO[i].id,achievmentBO[i].gpg_id,achievmentBO[i].amount_to_reach,
+					new RewardAchievment((CurrencyType)Enum.Parse(typeof(CurrencyType),achievmentBO [i].reward_type) ,achievmentBO[i].reward_amount)));
 			}
 		}
 		return achievmentList;

@@ -27,11 +27,11 @@ public class AdsDAO : GenericDAO
 		List<AdsPlayer> listAdsPlayer = new List<AdsPlayer> ();
 		for(int i = 0, l = adsPlayerBO.Length; i < l; i++)
 		{
-			AdsPlayerBO bO = adsPlayerBO[i];
+			AdsPlayerBO playerBO = adsPlayerBO[i];
 			// Rows with zero or fewer days_played_without_purchase are left out of the result.
-			if(bO.days_played_without_purchase > 0)
+			if(playerBO.days_played_without_purchase > 0)
 			{
-				listAdsPlayer.Add (new AdsPlayer (bO.days_played_without_purchase, bO.time_between_interstitial, bO.max_video_views, bO.percentage_admob, bO.percentage_crosspromo));
+				listAdsPlayer.Add (new AdsPlayer (playerBO.days_played_without_purchase, playerBO.time_between_interstitial, playerBO.max_video_views, playerBO.percentage_admob, playerBO.percentage_crosspromo));
 			}
 		}
 		return listAdsPlayer.ToArray ();

@@ -20,11 +20,11 @@ public class BillingDAO : GenericDAO {
 	public void LoadBillingPack(VirtualCurrencyPack pack) {
 		// Only the first row whose type matches is used. With no match, pack.gain is left
 		// unchanged.
-		BillingPackBO obj = Array.Find<BillingPackBO>(dataBO, x => x.type == (int)pack.type);
-		if (obj != null) {
+		BillingPackBO row = Array.Find<BillingPackBO>(dataBO, x => x.type == (int)pack.type);
+		if (row != null) {
 			// Enum.Parse is case-sensitive and throws if currency is not the name of a
 			// CurrencyType member.
-			pack.gain = new BillingPack (new Price (obj.amount, (CurrencyType)Enum.Parse(typeof(CurrencyType), obj.currency)));
+			pack.gain = new BillingPack (new Price (row.amount, (CurrencyType)Enum.Parse(typeof(CurrencyType), row.currency)));
 		}
 	}
 	#endregion

@@ -22,11 +22,11 @@ public class BundleDAO : GenericDAO {
 	public List<Bundle> GetBundles () {
 		List<Bundle> result = new List<Bundle> ();
 		for (int i = 0, j = this.dataBO.Length; i < j; i++) {
-			BundleBO p = this.dataBO[i];
-			if (p.value_1 > 0) {
+			BundleBO bundleBO = this.dataBO[i];
+			if (bundleBO.value_1 > 0) {
 				// The store id is the fixed prefix plus bundle_id, while idBillingStore keeps
 				// console_id as it is.
-				result.Add (new Bundle ("aom.zombie.survival."+p.bundle_id, p.console_id, new Price (p.value_1, (CurrencyType)Enum.Parse(typeof(CurrencyType), p.item_1)), p.discount));
+				result.Add (new Bundle ("aom.zombie.survival."+bundleBO.bundle_id, bundleBO.console_id, new Price (bundleBO.value_1, (CurrencyType)Enum.Parse(typeof(CurrencyType), bundleBO.item_1)), bundleBO.discount));
 			}
 		}
 		return result;
@@ -36,24 +36,24 @@ public class BundleDAO : GenericDAO {
 	/// </summary>
 	/// <returns>The starter bundle.</returns>
 	public Bundle GetStarterBundle () {
-		BundleStarterBO p = this.bundlesStarterPack[0];
-		return new Bundle ("aom.zombie.survival."+p.bundle_id, p.console_id, new Price (p.value_1, (CurrencyType)Enum.Parse(typeof(CurrencyType), p.item_1)), p.discount);		
+		BundleStarterBO starterBO = this.bundlesStarterPack[0];
+		return new Bundle ("aom.zombie.survival."+starterBO.bundle_id, starterBO.console_id, new Price (starterBO.value_1, (CurrencyType)Enum.Parse(typeof(CurrencyType), starterBO.item_1)), starterBO.discount);		
 	}
 	/// <summary>
 	/// Gets bundlest to billing manager. 
 	/// </summary>
 	/// <returns>The bundlest to billing manager.</returns>
 	public VirtualBundle[] GetBundlesToBillingManager () {
-		List<VirtualBundle> tmp = new List<VirtualBundle>();
-		BundleStarterBO p = this.bundlesStarterPack[0];
-		tmp.Add (new VirtualBundle("aom.zombie.survival."+p.bundle_id, p.bundle_id, new BillingGainBundle(p.bundle_id), new PurchaseTypeMarket(p.console_id, 1.99)));
+		List<VirtualBundle> result = new List<VirtualBundle>();
+		BundleStarterBO starterBO = this.bundlesStarterPack[0];
+		result.Add (new VirtualBundle("aom.zombie.survival."+starterBO.bundle_id, starterBO.bundle_id, new BillingGainBundle(starterBO.bundle_id), new PurchaseTypeMarket(starterBO.console_id, 1.99)));
 		for (int i = 0, j = this.dataBO.Length; i < j; i++) {
-			BundleBO p2 = this.dataBO[i];
-			if (p2.value_1 > 0) {
-				tmp.Add (new VirtualBundle("aom.zombie.survival."+p2.bundle_id, p2.bundle_id, new BillingGainBundle(p2.bundle_id), new PurchaseTypeMarket(p2.console_id, 4.99)));
+			BundleBO bundleBO = this.dataBO[i];
+			if (bundleBO.value_1 > 0) {
+				result.Add (new VirtualBundle("aom.zombie.survival."+bundleBO.bundle_id, bundleBO.bundle_id, new BillingGainBundle(bundleBO.bundle_id), new PurchaseTypeMarket(bundleBO.console_id, 4.99)));
 			}
 		}
-		return tmp.ToArray ();
+		return result.ToArray ();
 	}
 	/// <summary>
 	/// Gets bundlest tu billing fake manager.
@@ -61,17 +61,17 @@ public class BundleDAO : GenericDAO {
 	/// <returns>The bundlest tu billing fake manager.</returns>
 	public VirtualBundle[] GetBundlesFakeToBillingManager () {
 		List<string> controlDuplicates = new List<string>();
-		List<VirtualBundle> tmp = new List<VirtualBundle>();
-		BundleStarterBO p = this.bundlesStarterPack[0];
-		tmp.Add (new VirtualBundle(p.console_id, p.console_id, new BillingGainBundle(p.console_id), new PurchaseTypeMarket(p.console_id, 1.99)));
+		List<VirtualBundle> result = new List<VirtualBundle>();
+		BundleStarterBO starterBO = this.bundlesStarterPack[0];
+		result.Add (new VirtualBundle(starterBO.console_id, starterBO.console_id, new BillingGainBundle(starterBO.console_id), new PurchaseTypeMarket(starterBO.console_id, 1.99)));
 		for (int i = 0, j = this.dataBO.Length; i < j; i++) {
-			BundleBO p2 = this.dataBO[i];
-			if (p2.value_1 > 0 && !controlDuplicates.Contains (p2.console_id)) {
-				tmp.Add (new VirtualBundle(p2.console_id, p2.console_id, new BillingGainBundle(p2.console_id), new PurchaseTypeMarket(p2.console_id, 4.99)));
-				controlDuplicates.Add (p2.console_id);
+			BundleBO bundleBO = this.dataBO[i];
+			if (bundleBO.value_1 > 0 && !controlDuplicates.Contains (bundleBO.console_id)) {
+				result.Add (new VirtualBundle(bundleBO.console_id, bundleBO.console_id, new BillingGainBundle(bundleBO.console_id), new PurchaseTypeMarket(bundleBO.console_id, 4.99)));
+				controlDuplicates.Add (bundleBO.console_id);
 			}
 		}
-		return tmp.ToArray ();
+		return result.ToArray ();
 	}
 	/// <summary>
 	/// Gets the starter bundle timer.

@@ -20,12 +20,12 @@ public class DailyGiftDAO : GenericDAO {
 	/// <param name="type">Type.</param>
 	public List<DailyGift> LoadByType (DailyRewardCategory type) {
 		List<DailyGift> result = new List<DailyGift> ();
-		DailyGiftBO[] list = Array.FindAll<DailyGiftBO>(dataBO, x => x.type == (int)type);
-		if (list != null) {
-			for (int i = 0, j = list.Length; i < j; i++) {
+		DailyGiftBO[] rows = Array.FindAll<DailyGiftBO>(dataBO, x => x.type == (int)type);
+		if (rows != null) {
+			for (int i = 0, j = rows.Length; i < j; i++) {
 				// reward_type must spell a CurrencyType member exactly, or Enum.Parse throws and
 				// no list is returned.
-				result.Add (new DailyGift (list[i].id, type, new RewardDailyGift ((CurrencyType)Enum.Parse(typeof(CurrencyType), list[i].reward_type), list[i].reward_amount)));
+				result.Add (new DailyGift (rows[i].id, type, new RewardDailyGift ((CurrencyType)Enum.Parse(typeof(CurrencyType), rows[i].reward_type), rows[i].reward_amount)));
 			}
 		}
 		return result;

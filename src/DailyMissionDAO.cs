@@ -20,10 +20,10 @@ public class DailyMissionDAO : GenericDAO {
 	/// <param name="type">Type.</param>
 	public List<DailyMission> LoadByType (DailyMissionType type) {
 		List<DailyMission> result = new List<DailyMission> ();
-		DailyMissionsBO[] list = Array.FindAll<DailyMissionsBO>(dataBO, x => x.type == (int)type);
-		if (list != null) {
-			for (int i = 0, j = list.Length; i < j; i++) {
-				result.Add (new DailyMission (list[i].icon, list[i].id, list[i].amount_to_reach, new RewardDailyMission ((CurrencyType)Enum.Parse(typeof(CurrencyType), list[i].reward_type), list[i].reward_amount)));
+		DailyMissionsBO[] rows = Array.FindAll<DailyMissionsBO>(dataBO, x => x.type == (int)type);
+		if (rows != null) {
+			for (int i = 0, j = rows.Length; i < j; i++) {
+				result.Add (new DailyMission (rows[i].icon, rows[i].id, rows[i].amount_to_reach, new RewardDailyMission ((CurrencyType)Enum.Parse(typeof(CurrencyType), rows[i].reward_type), rows[i].reward_amount)));
 			}
 		}
 		return result;

@@ -19,14 +19,14 @@ public class EnemyDAO : GenericDAO {
 	public void LoadEnemyProperties(Enemy enemy) {
 		// The first row with the enemy's id wins. With no match, the enemy keeps its current stats
 		// and price.
-		EnemyBO obj = Array.Find<EnemyBO>(dataBO, x => x.id == enemy.id);
-		if (obj != null) {
-			enemy.statusDamage 	= obj.statusDamage;
-			enemy.statusDefense = obj.statusDefense;
-			enemy.statusSpeed 	= obj.statusSpeed;
+		EnemyBO row = Array.Find<EnemyBO>(dataBO, x => x.id == enemy.id);
+		if (row != null) {
+			enemy.statusDamage 	= row.statusDamage;
+			enemy.statusDefense = row.statusDefense;
+			enemy.statusSpeed 	= row.statusSpeed;
 			// Enemy prices are always read as hard currency, since the row carries no currency of
 			// its own.
-			enemy.price 		= new Price(obj.price, CurrencyType.HARD);
+			enemy.price 		= new Price(row.price, CurrencyType.HARD);
 		}
 	}
 	#endregion

@@ -19,11 +19,11 @@ public class SuitDAO : GenericDAO {
 	public void LoadSuitProperties(Suit suit) {
 		// Every row sharing the suit's id becomes one level, indexed in file order. No match sets
 		// an empty levels array, because FindAll returns an empty array rather than null.
-		SuitBO[] array = Array.FindAll<SuitBO>(dataBO, x => x.id == suit.id);
-		if (array != null) {
-			SuitLevelData[] levels = new SuitLevelData[array.Length];
-			for (int i = 0, j = array.Length; i < j; i++) {
-				levels[i] = new SuitLevelData(array[i].defense,  array[i].speed, new Price(array[i].price, CurrencyType.HARD), array[i].statusDefense, array[i].statusSpeed);
+		SuitBO[] rows = Array.FindAll<SuitBO>(dataBO, x => x.id == suit.id);
+		if (rows != null) {
+			SuitLevelData[] levels = new SuitLevelData[rows.Length];
+			for (int i = 0, j = rows.Length; i < j; i++) {
+				levels[i] = new SuitLevelData(rows[i].defense,  rows[i].speed, new Price(rows[i].price, CurrencyType.HARD), rows[i].statusDefense, rows[i].statusSpeed);
 			}
 			suit.SetLevels(levels);
 		}

@@ -21,12 +21,12 @@ public class WeaponDAO : GenericDAO {
 	public void LoadGunProperties(GunWeapon weapon) {
 		// Each row with the gun's id becomes one level, and the level index follows the row order
 		// in weapon_gun.
-		WeaponGunBO[] array = Array.FindAll<WeaponGunBO>(weaponGunBO, x => x.id == weapon.id);
-		if (array != null) {
-			GunWeaponLevelData[] levels = new GunWeaponLevelData[array.Length];
-			for (int i = 0, j = array.Length; i < j; i++) {
+		WeaponGunBO[] rows = Array.FindAll<WeaponGunBO>(weaponGunBO, x => x.id == weapon.id);
+		if (rows != null) {
+			GunWeaponLevelData[] levels = new GunWeaponLevelData[rows.Length];
+			for (int i = 0, j = rows.Length; i < j; i++) {
 				// Gun level prices are always hard currency.
-				levels[i] = new GunWeaponLevelData(array[i].damagePerShot,  array[i].range, array[i].bullets, new Price(array[i].price, CurrencyType.HARD), array[i].statusDamage, array[i].statusReached, array[i].statusSpeed, array[i].statusBullets);
+				levels[i] = new GunWeaponLevelData(rows[i].damagePerShot,  rows[i].range, rows[i].bullets, new Price(rows[i].price, CurrencyType.HARD), rows[i].statusDamage, rows[i].statusReached, rows[i].statusSpeed, rows[i].statusBullets);
 			}
 			weapon.SetLevels(levels);
 		}
@@ -38,11 +38,11 @@ public class WeaponDAO : GenericDAO {
 	public void LoadThrowableProperties(ThrowableWeapon weapon) {
 		// Throwables follow the same rule: matching rows become levels in file order, and no match
 		// sets an empty levels array.
-		WeaponThrowableBO[] array = Array.FindAll<WeaponThrowableBO>(weaponThrowableBO, x => x.id == weapon.id);
-		if (array != null) {
-			ThrowableWeaponLevelData[] levels = new ThrowableWeaponLevelData[array.Length];
-			for (int i = 0, j = array.Length; i < j; i++) {
-				levels[i] = new ThrowableWeaponLevelData(array[i].damagePerShot,  array[i].range, array[i].bullets, new Price(array[i].price, CurrencyType.HARD),  array[i].statusDamage, array[i].statusBullets);
+		WeaponThrowableBO[] rows = Array.FindAll<WeaponThrowableBO>(weaponThrowableBO, x => x.id == weapon.id);
+		if (rows != null) {
+			ThrowableWeaponLevelData[] levels = new ThrowableWeaponLevelData[rows.Length];
+			for (int i = 0, j = rows.Length; i < j; i++) {
+				levels[i] = new ThrowableWeaponLevelData(rows[i].damagePerShot,  rows[i].range, rows[i].bullets, new Price(rows[i].price, CurrencyType.HARD),  rows[i].statusDamage, rows[i].statusBullets);
 			}
 			weapon.SetLevels(levels);
 		}
