@@ -82,10 +82,10 @@ public class Enemy : PurchasableItem
             {
                 // Parsed into a temporary Enemy so saved stats or price never overwrite the
                 // current ones.
-                Enemy test = new Enemy();
-                JsonUtility.FromJsonOverwrite(data, test);
-                this.unlock = test.unlock;
-                this.selected = test.selected;
+                Enemy saved = new Enemy();
+                JsonUtility.FromJsonOverwrite(data, saved);
+                this.unlock = saved.unlock;
+                this.selected = saved.selected;
             }
             catch(Exception e) when (e is InvalidCastException || e is ArgumentException)
             {

@@ -91,8 +91,7 @@ public class EnemyAttack : MonoBehaviour
                 controller.animatorController.SetFloat("attack", ataque);
                 controller.animatorController.SetTrigger("isAttack");
                 controller.PlayAttack();
-                Vector3 explosionPos = transform.position;
-                Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
+                Collider[] colliders = Physics.OverlapSphere(transform.position, radius);
                 foreach (Collider hit in colliders)
                 {
                     if (hit.GetComponent<PlayerHealth>())

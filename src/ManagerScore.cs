@@ -59,11 +59,11 @@ public class ManagerScore : Singleton<ManagerScore>
         // copied across.
         if (json != string.Empty && json != "{}")
         {
-            _ManagerScore temp = new _ManagerScore();
-            JsonUtility.FromJsonOverwrite(json, temp);
+            _ManagerScore saved = new _ManagerScore();
+            JsonUtility.FromJsonOverwrite(json, saved);
 
-            dataManager.currentScore = temp.currentScore;
-            dataManager.highScore = temp.highScore;
+            dataManager.currentScore = saved.currentScore;
+            dataManager.highScore = saved.highScore;
         }
         else
         {

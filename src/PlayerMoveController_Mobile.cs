@@ -130,24 +130,24 @@ public class PlayerMoveController_Mobile : MonoBehaviour
 			speed.y = 0;
 			speed.Normalize();
 
-			Vector2 tAbs = new Vector2(Mathf.Abs(moveTouchPad.parameterDelta.x), Mathf.Abs(moveTouchPad.parameterDelta.y));
+			Vector2 absDelta = new Vector2(Mathf.Abs(moveTouchPad.parameterDelta.x), Mathf.Abs(moveTouchPad.parameterDelta.y));
 
 			// The larger pad axis picks the speed: delta (0.3, -0.8) gives backwardSpeed * 0.8 =
 			// 0.8 with the default of 1.
-			if(tAbs.y > tAbs.x)
+			if(absDelta.y > absDelta.x)
 			{
 				if (moveTouchPad.parameterDelta.y > 0)
 				{
-					speed *= forwardSpeed * tAbs.y;
+					speed *= forwardSpeed * absDelta.y;
 				}
 				else
 				{
-					speed *= backwardSpeed * tAbs.y;
+					speed *= backwardSpeed * absDelta.y;
 				}
 			}
 			else
 			{
-				speed *= sidestepSpeed * tAbs.x;
+				speed *= sidestepSpeed * absDelta.x;
 			}
 
 			if (character.isGrounded)

@@ -15,7 +15,7 @@ public class PlayerShootingGun : PlayerShootController
 	LineRenderer gunLine;                                          // Reference to the line renderer.
 	Light gunLight;                                 // Reference to the light component.
 	ParticleSystem gunParticles;
-	Animation animatorController;
+	Animation playerAnimation;
 
 	private float distanceShootHeight = 0.11f;
 
@@ -34,7 +34,7 @@ public class PlayerShootingGun : PlayerShootController
 
 		// Needs a "Player"-tagged object with an Animation in its children at Awake time.
 		GameObject player = GameObject.FindGameObjectWithTag("Player");
-		animatorController = player.GetComponentInChildren<Animation>();
+		playerAnimation = player.GetComponentInChildren<Animation>();
 	}
 
 	public override void OnEnableSpawn()
@@ -85,7 +85,7 @@ public class PlayerShootingGun : PlayerShootController
 
 
 
-			animatorController.Play("Attack1");
+			playerAnimation.Play("Attack1");
 
 			Ray fromTouch = Camera.main.ScreenPointToRay(touch);
 			// Horizontal aim comes from the touch ray. Height comes from the gun's forward plus a

@@ -65,7 +65,7 @@ public class PlayerShootingLauncher : PlayerShootController
 
 			// Spawned at the launcher with no rotation; LaunchItem gets the aim and this
 			// transform.
-			GameObject throwable = Instantiate(weapon.LaunchItem.gameObject, transform.position, Quaternion.identity) as GameObject;
+			GameObject throwable = Instantiate(weapon.LaunchItem.gameObject, transform.position, Quaternion.identity);
 
 			Ray fromTouch = Camera.main.ScreenPointToRay(touch);
 			// Unlike the gun, no height lift is added to the aim.

@@ -72,7 +72,7 @@ public class PlayerWeaponController : MonoBehaviour
             {
                 if (!leftTouchPad.HitTest(touch.position) && !rightTouchPad.HitTest(touch.position))
                 {
-                    if (CheckShootZone(new Vector2(touch.position.x, touch.position.y)))
+                    if (CheckShootZone(touch.position))
                     {
                         Shoot(touch.position);
                     }

@@ -55,9 +55,9 @@ public abstract class SpawnObjectController : MonoBehaviour
     /// <summary>
     /// Moves the object only; isAvailable and isDestroy keep their values.
     /// </summary>
-    public void ResetPosition(Transform transform)
+    public void ResetPosition(Transform target)
     {
-        gameObject.transform.position = transform.position;
+        gameObject.transform.position = target.position;
     }
 
     public void DestroySpawnObject()

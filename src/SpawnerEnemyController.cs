@@ -12,20 +12,20 @@ public class SpawnerEnemyController : SpawnerController
     /// </summary>
     public override void DoSpawn(List<SpawnObjectData> spawnersAvailables, SpawnPositionItem[] spawnPoints)
     {
-        var temp = Array.FindAll(spawnersAvailables.ToArray(), x => !x.isInScene);
-        var tempPoints = Array.FindAll(spawnPoints, x => !x.isFilled);
+        var currentSpawnAvailables = Array.FindAll(spawnersAvailables.ToArray(), x => !x.isInScene);
+        var currentSpawnPoints = Array.FindAll(spawnPoints, x => !x.isFilled);
         // Array.FindAll returns an empty array when nothing matches, so the length checks decide
         // the branch.
-        if (temp != null && temp.Length > 0 && tempPoints != null && tempPoints.Length > 0)
+        if (currentSpawnAvailables != null && currentSpawnAvailables.Length > 0 && currentSpawnPoints != null && currentSpawnPoints.Length > 0)
         {
-            int randomPosition = RandomCustom.Range(0, tempPoints.Length);
-            int randomSpawner = RandomCustom.Range(0, temp.Length);
-            var sod = temp[randomSpawner];
-            var spi = tempPoints[randomPosition];
-            sod.gameObject.GetComponent<SpawnObjectController>().StartPosition(spi, sod);
-            sod.positionItem = spi;
-            sod.isInScene = true;
-            spi.isFilled = true;
+            int randomPosition = RandomCustom.Range(0, currentSpawnPoints.Length);
+            int randomSpawner = RandomCustom.Range(0, currentSpawnAvailables.Length);
+            var spawnData = currentSpawnAvailables[randomSpawner];
+            var positionItem = currentSpawnPoints[randomPosition];
+            spawnData.gameObject.GetComponent<SpawnObjectController>().StartPosition(positionItem, spawnData);
+            spawnData.positionItem = positionItem;
+            spawnData.isInScene = true;
+            positionItem.isFilled = true;
         }
         else
         {
@@ -41,7 +41,7 @@ public class SpawnerEnemyController : SpawnerController
         var position = spawnPoints[RandomCustom.Range(0, spawnPoints.Length)];
         var enemy =
         (
-            UnityEngine.Object.Instantiate(prefabs[RandomCustom.Range(0, prefabs.Length)], position.transform.position, position.transform.rotation) as GameObject
+            UnityEngine.Object.Instantiate(prefabs[RandomCustom.Range(0, prefabs.Length)], position.transform.position, position.transform.rotation)
         );
         enemy.transform.SetParent(parent.transform);
 

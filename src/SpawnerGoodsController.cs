@@ -12,18 +12,18 @@ public class SpawnerGoodsController : SpawnerController
     /// </summary>
     public override void DoSpawn(List<SpawnObjectData> spawnersAvailables, SpawnPositionItem[] spawnPoints)
     {
-        var temp = Array.FindAll(spawnersAvailables.ToArray(), x => !x.isInScene);
-        var tempPoints = Array.FindAll(spawnPoints, x => !x.isFilled);
-        if (temp != null && temp.Length > 0 && tempPoints != null && tempPoints.Length > 0)
+        var currentSpawnAvailables = Array.FindAll(spawnersAvailables.ToArray(), x => !x.isInScene);
+        var currentSpawnPoints = Array.FindAll(spawnPoints, x => !x.isFilled);
+        if (currentSpawnAvailables != null && currentSpawnAvailables.Length > 0 && currentSpawnPoints != null && currentSpawnPoints.Length > 0)
         {
-            int randomPosition = RandomCustom.Range(0, tempPoints.Length);
-            int randomSpawner = RandomCustom.Range(0, temp.Length);
-            var sod = temp[randomSpawner];
-            var spi = tempPoints[randomPosition];
-            sod.gameObject.GetComponent<SpawnObjectController>().StartPosition(spi,sod);
-            sod.positionItem = spi;
-            sod.isInScene = true;
-            spi.isFilled = true;
+            int randomPosition = RandomCustom.Range(0, currentSpawnPoints.Length);
+            int randomSpawner = RandomCustom.Range(0, currentSpawnAvailables.Length);
+            var spawnData = currentSpawnAvailables[randomSpawner];
+            var positionItem = currentSpawnPoints[randomPosition];
+            spawnData.gameObject.GetComponent<SpawnObjectController>().StartPosition(positionItem,spawnData);
+            spawnData.positionItem = positionItem;
+            spawnData.isInScene = true;
+            positionItem.isFilled = true;
         }
         else
         {
@@ -36,11 +36,11 @@ public class SpawnerGoodsController : SpawnerController
     public override void DoSpawnInstantiater(GameObject parent, GameObject[] prefabs, SpawnPositionItem[] spawnPoints)
     {
         var position = spawnPoints[RandomCustom.Range(0, spawnPoints.Length)];
-        var enemy =
+        var newObject =
         (
-            UnityEngine.Object.Instantiate(prefabs[RandomCustom.Range(0, prefabs.Length)], position.transform.position, position.transform.rotation) as GameObject
+            UnityEngine.Object.Instantiate(prefabs[RandomCustom.Range(0, prefabs.Length)], position.transform.position, position.transform.rotation)
         );
-        enemy.transform.SetParent(parent.transform);
+        newObject.transform.SetParent(parent.transform);
     }
 
     /// <summary>
@@ -49,20 +49,20 @@ public class SpawnerGoodsController : SpawnerController
     /// </summary>
     public override void StartSpawn(GameObject parent, GameObject[] prefabs, List<SpawnObjectData> spawnersAvailables, SpawnPositionItem[] spawnPoints)
     {
-        int tempListPos = 0;
+        int prefabIndex = 0;
         for (int i = 0; i < spawnPoints.Length / 2; i++)
         {
             // Points are drawn with replacement, so two objects can start at the same point.
             int index = RandomCustom.Range(0, spawnPoints.Length);
-            var enemy =
+            var newObject =
             (
-                UnityEngine.Object.Instantiate(prefabs[tempListPos], spawnPoints[index].transform.position, spawnPoints[index].transform.rotation) as GameObject
+                UnityEngine.Object.Instantiate(prefabs[prefabIndex], spawnPoints[index].transform.position, spawnPoints[index].transform.rotation)
             );
-            enemy.transform.SetParent(parent.transform);
+            newObject.transform.SetParent(parent.transform);
 
             // Each pool entry takes the loop index as its id.
-            spawnersAvailables.Add(new SpawnObjectData(i, type, enemy));
-            tempListPos = (tempListPos + 1) % prefabs.Length;
+            spawnersAvailables.Add(new SpawnObjectData(i, type, newObject));
+            prefabIndex = (prefabIndex + 1) % prefabs.Length;
         }        
     }
 }

@@ -49,7 +49,7 @@ public class SpawnerWeaponController : SpawnerController
         SpawnPositionItem currentSpawnPosition = spawnPoints[RandomCustom.Range(0, spawnPoints.Length)];
 
         GameObject newObject = UnityEngine.Object.Instantiate(prefabs[RandomCustom.Range(0, prefabs.Length)],
-            currentSpawnPosition.transform.position, currentSpawnPosition.transform.rotation) as GameObject;
+            currentSpawnPosition.transform.position, currentSpawnPosition.transform.rotation);
 
         newObject.transform.SetParent(parent.transform);
     }
@@ -62,7 +62,7 @@ public class SpawnerWeaponController : SpawnerController
     public override void StartSpawn(GameObject parent, GameObject[] prefabs, List<SpawnObjectData> spawnersAvailables, SpawnPositionItem[] spawnPoints)
     {
         int prefabIndex = 0;
-        int counter = prefabs.Length;
+        int prefabCount = prefabs.Length;
 
         for (int i = spawnPoints.Length / 2, j = 0; j < i; j++)
         {
@@ -71,14 +71,14 @@ public class SpawnerWeaponController : SpawnerController
             int positionIndex = RandomCustom.Range(0, spawnPoints.Length);
 
             GameObject newObject = UnityEngine.Object.Instantiate(prefabs[prefabIndex], spawnPoints[positionIndex].transform.position,
-                spawnPoints[positionIndex].transform.rotation) as GameObject;
+                spawnPoints[positionIndex].transform.rotation);
 
             newObject.transform.SetParent(parent.transform);
             // The pool index j becomes the id that destroy events use to find this record.
             spawnersAvailables.Add(new SpawnObjectData(j, type, newObject));
             prefabIndex++;
 
-            if (prefabIndex >= counter)
+            if (prefabIndex >= prefabCount)
                 prefabIndex = 0;
 
         }
