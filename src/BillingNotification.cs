@@ -32,9 +32,8 @@ public class BillingNotification : MonoBehaviour {
 	/// </summary>
 	void OnInsufficientFundsException(string id,Price price){
 
-		CurrencyType costType = price.currency;
 		GameObject childGameObject = NGUITools.AddChild (UIRootController.currentUIRoot, pnNotEnought);
-		childGameObject.GetComponent<GUIWdNotifyNotCurrency>().Init( costType , price.amount );
+		childGameObject.GetComponent<GUIWdNotifyNotCurrency>().Init( price.currency , price.amount );
 
 	}
 

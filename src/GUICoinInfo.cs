@@ -30,7 +30,7 @@ public class GUICoinInfo : MonoBehaviour {
        lblCoins.text = Singleton<ManagerBilling>.instance.GetBalance(type) + string.Empty;
     }
 
-    void OnPickedCoin(int amount, GameObject go, CurrencyType goodType)
+    void OnPickedCoin(int amount, GameObject go, CurrencyType currency)
     {
         lblCoins.text = Singleton<ManagerBilling>.instance.GetBalance(type) + string.Empty;
     }

@@ -86,13 +86,13 @@ public class GUIUtilsManager : Singleton<GUIUtilsManager> {
 
 		while(timer < duration) {
 			float progress = timer / duration;
-			lblCurrency.text = firstFormat + string.Empty + ((int)Mathf.Lerp(start, target, progress)).ToString() + string.Empty + endFormat;
+			lblCurrency.text = firstFormat + ((int)Mathf.Lerp(start, target, progress)).ToString() + endFormat;
 			yield return null;
 			// Unscaled time keeps the count running while the game is paused.
 			timer += Time.unscaledDeltaTime;
 		}
 
-		lblCurrency.text = firstFormat + string.Empty + target.ToString() + string.Empty + endFormat;
+		lblCurrency.text = firstFormat + target.ToString() + endFormat;
 	}
 
 	public void ChangeFillEffect(UISprite spFillBar, float current, float amountToGive, float duration = 2) {

@@ -7,7 +7,7 @@ public class GUIWdCoinsByVideo : MonoBehaviour {
     {
         // "N0" formats the number with group separators and no decimals in the game's culture, so
         // 1500 shows as "1,500" in en-US.
-        lbCoins.text = Singleton<ManagerAds>.instance.priceGiveAllCurrency.amount.ToString("N0", Singleton<GUIUtilsManager>.instance.ci) + string.Empty;
+        lbCoins.text = Singleton<ManagerAds>.instance.priceGiveAllCurrency.amount.ToString("N0", Singleton<GUIUtilsManager>.instance.ci);
     }
 
     public void WatchAd()

@@ -165,7 +165,7 @@ public class GUIWdEnemy : MonoBehaviour
             lbPrice.color = Singleton<GUIUtilsManager>.instance.itemGold;
             lbCoin.color = Singleton<GUIUtilsManager>.instance.itemGold;
             lbStateIcon.color = Singleton<GUIUtilsManager>.instance.itemGold;
-            lbStateIcon.text = "b";
+            lbStateIcon.text = GUIUtilsManager.unlockIcon;
         }
 
         // The price panel is shown only while the enemy is locked; both unlocked states hide it.

@@ -100,14 +100,14 @@ public class GUIWdGameOverController : MonoBehaviour {
 
 
 
-    void UpdateObjectInScene(bool flag)
+    void UpdateObjectInScene(bool active)
     {
         if (objectToDisableOnLose != null)
         {
             // Every entry must be assigned; a null element throws before the rest are toggled.
             foreach (GameObject go in objectToDisableOnLose)
             {
-                go.SetActive(flag);
+                go.SetActive(active);
             }
         }
 

@@ -8,7 +8,7 @@ public class GUIWdLoadingScene : MonoBehaviour {
 
 	#region FIELDS
 	public bool isStarted = false;
-	private bool flagEnter = false;
+	private bool isFinished = false;
 	#endregion
 
 	#region PRIVATE_METHODS
@@ -38,18 +38,18 @@ public class GUIWdLoadingScene : MonoBehaviour {
 			ManagerScenes.OnFinishedLoading -= OnFinishedLoading;
 		}
 
-        // Runs the cleanup even if the event never fired. flagEnter keeps it to a single run.
+        // Runs the cleanup even if the event never fired. isFinished keeps it to a single run.
         OnFinishedLoading();
     }
 	#endregion
 
 	#region CALLBACK_FUNCTIONS
 	private void OnFinishedLoading() {
-		if (flagEnter) {
+		if (isFinished) {
 			return;
 		}
 
-		flagEnter = true;
+		isFinished = true;
 
 		if (BackButton.instance) {
 			BackButton.instance.RemoveAction(EmptyBackButton);

@@ -34,16 +34,16 @@ public class GUIWdPlayerHealth : MonoBehaviour {
         }
         else
         {
-            // With 100 starting health and 11 sprites, fr is 10, so 47 health gives index 4
-            // ("bgLife_4").
-            int fr = startingHealth / (namesLifes.Length - 1);
-            // Integer division; a startingHealth smaller than namesLifes.Length - 1 makes fr zero
-            // and this divides by zero.
-            int currentFr = (int)currentHealth / fr;
+            // With 100 starting health and 11 sprites, healthPerSprite is 10, so 47 health gives
+            // index 4 ("bgLife_4").
+            int healthPerSprite = startingHealth / (namesLifes.Length - 1);
+            // Integer division; a startingHealth smaller than namesLifes.Length - 1 makes
+            // healthPerSprite zero and this divides by zero.
+            int spriteIndex = (int)currentHealth / healthPerSprite;
 
 
             // Health above the last tenth (an uneven startingHealth, or a heal past it) shows full.
-            imageneVida.spriteName = namesLifes[Mathf.Min(currentFr++, namesLifes.Length - 1)];
+            imageneVida.spriteName = namesLifes[Mathf.Min(spriteIndex, namesLifes.Length - 1)];
 
         }
         

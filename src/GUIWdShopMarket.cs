@@ -22,11 +22,10 @@ public class GUIWdShopMarket : MonoBehaviour
     void OnEnable()
     {
         item = Singleton<ManagerBilling>.instance.GetVirtualPack(type);
-        VirtualCurrencyPack pack = item;
         lbPrice.text = item.purchaseType.amount + " " + item.purchaseType.currencyCode;
         // "N0" adds group separators with no decimals, so 10000 shows as "10,000" under an English
         // culture.
-        lblVirtual.text = pack.gainPack().amount.ToString("N0", Singleton<GUIUtilsManager>.instance.ci) + string.Empty;
+        lblVirtual.text = item.gainPack().amount.ToString("N0", Singleton<GUIUtilsManager>.instance.ci);
 
     }
 }

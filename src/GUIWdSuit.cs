@@ -5,7 +5,7 @@ using UnityEngine;
 /// is equipped or the balance changes.
 /// </summary>
 public class GUIWdSuit : MonoBehaviour{
-	public delegate void ShowInfoCallBack(Suit SUIT);
+	public delegate void ShowInfoCallBack(Suit suit);
 	public static event ShowInfoCallBack OnShowInfo;
 	
 	[Header("PROPIEDADES")]
@@ -114,7 +114,7 @@ public class GUIWdSuit : MonoBehaviour{
 			lbPrice.color = Singleton<GUIUtilsManager>.instance.itemGrey;
 			lbCoin.color = Singleton<GUIUtilsManager>.instance.itemGrey;
 			lbStateIcon.color = Singleton<GUIUtilsManager>.instance.itemGold;
-			lbStateIcon.text = "b";
+			lbStateIcon.text = GUIUtilsManager.unlockIcon;
 		}
 		NGUITools.SetActive(wdPrice.gameObject, true);			
 	}

@@ -36,7 +36,7 @@ public class GUIWdSuitInfo : MonoBehaviour
 	public UIWidget wdState;	
 	private Suit element;
 
-	public delegate void EquipCallBack(Suit weapon);
+	public delegate void EquipCallBack(Suit suit);
 	public static event EquipCallBack OnEquip;
 		
 	/// <summary>

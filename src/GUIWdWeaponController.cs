@@ -57,11 +57,11 @@ public class GUIWdWeaponController : MonoBehaviour
     }
 
     /// <summary>
-    /// The argument is the newly chosen slot, and it hides the field of the same name.
+    /// The argument is the newly chosen slot.
     /// </summary>
-    void OnChangeGun(int position)
+    void OnChangeGun(int newPosition)
     {
-        Refresh(position);
+        Refresh(newPosition);
     }
 
     public void ChangeGunClick() 

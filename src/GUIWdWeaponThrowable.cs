@@ -123,7 +123,7 @@ public class GUIWdWeaponThrowable : MonoBehaviour {
 			lbPrice.color = Singleton<GUIUtilsManager>.instance.itemGrey;
 			lbCoin.color = Singleton<GUIUtilsManager>.instance.itemGrey;
 			lbStateIcon.color = Singleton<GUIUtilsManager>.instance.itemGold;
-			lbStateIcon.text = "b";
+			lbStateIcon.text = GUIUtilsManager.unlockIcon;
 		}
 
 		NGUITools.SetActive(wdPrice.gameObject, true);

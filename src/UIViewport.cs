@@ -29,17 +29,17 @@ public class UIViewport : MonoBehaviour
             // if bottomRight is active.
             if (this.topLeft.gameObject.activeInHierarchy)
             {
-                Vector3 vector = this.sourceCamera.WorldToScreenPoint(this.topLeft.position);
-                Vector3 vector2 = this.sourceCamera.WorldToScreenPoint(this.bottomRight.position);
+                Vector3 topLeftScreen = this.sourceCamera.WorldToScreenPoint(this.topLeft.position);
+                Vector3 bottomRightScreen = this.sourceCamera.WorldToScreenPoint(this.bottomRight.position);
                 // Viewport origin is bottom-left, so y comes from bottomRight. Example: on a
                 // 1000x500 screen with topLeft at (100,400) and bottomRight at (600,150), rect =
                 // (0.1, 0.3, 0.5, 0.5).
-                Rect rect = new Rect(vector.x / ((float) Screen.width), vector2.y / ((float) Screen.height), (vector2.x - vector.x) / ((float) Screen.width), (vector.y - vector2.y) / ((float) Screen.height));
+                Rect rect = new Rect(topLeftScreen.x / Screen.width, bottomRightScreen.y / Screen.height, (bottomRightScreen.x - topLeftScreen.x) / Screen.width, (topLeftScreen.y - bottomRightScreen.y) / Screen.height);
                 // Size scales with the region's height fraction: fullSize 1 and height 0.5 give
                 // 0.5.
-                float num = this.fullSize * rect.height;
+                float size = this.fullSize * rect.height;
                 if (rect != this.mCam.rect) { this.mCam.rect = rect; }
-                if (this.mCam.orthographicSize != num) { this.mCam.orthographicSize = num; }
+                if (this.mCam.orthographicSize != size) { this.mCam.orthographicSize = size; }
                 this.mCam.enabled = true;
             }
             else { this.mCam.enabled = false; }
