@@ -153,8 +153,7 @@ public class AudioGroupController :MonoBehaviour {
 		/// </summary>
 		private float EvaluateCurve(float value){
 			//lets evaluate the curve to se what volume the value represents
-			float adjustedVolume = volCurve.Evaluate(value);		
-			return adjustedVolume;
+			return volCurve.Evaluate(value);
 		}
 	#endregion
 	/// <summary>

@@ -367,25 +367,25 @@ public abstract class CloudPrefsController : MonoBehaviour
 
     public PlayerPrefStore GetPreferences()
     {
-        PlayerPrefStore newP = new PlayerPrefStore();
-        newP.lastTimeSaved = System.DateTime.Now.ToBinary();
-        newP.playerGlobalPlayTime = prefsData.playerGlobalPlayTime;
-        newP.id = prefsData.id;
-        newP.deviceName = prefsData.deviceName;
-        newP.idGooglePlay = prefsData.idGooglePlay;
+        PlayerPrefStore preferences = new PlayerPrefStore();
+        preferences.lastTimeSaved = System.DateTime.Now.ToBinary();
+        preferences.playerGlobalPlayTime = prefsData.playerGlobalPlayTime;
+        preferences.id = prefsData.id;
+        preferences.deviceName = prefsData.deviceName;
+        preferences.idGooglePlay = prefsData.idGooglePlay;
         // The hard currency balance is 0 when billing is not created, so a snapshot taken early
         // records no balance.
-        newP.hardCurrency = Singleton<ManagerBilling>.instance==null ? 0: Singleton<ManagerBilling>.instance.GetBalance(CurrencyType.HARD);
+        preferences.hardCurrency = Singleton<ManagerBilling>.instance==null ? 0: Singleton<ManagerBilling>.instance.GetBalance(CurrencyType.HARD);
         // The array size comes from keys.Count, so the loop index always stays inside it as long
         // as keys does not change during the loop.
-        newP.objects = new PlayerPrefStoreItem[prefsData.keys.Count];
+        preferences.objects = new PlayerPrefStoreItem[prefsData.keys.Count];
         int count = 0;
         foreach (var key in prefsData.keys)
         {
-            newP.objects[count] = new PlayerPrefStoreItem(key, Singleton<ManagerPlayerPrefs>.instance.GetKeyToSavePreferences(key));
+            preferences.objects[count] = new PlayerPrefStoreItem(key, Singleton<ManagerPlayerPrefs>.instance.GetKeyToSavePreferences(key));
             count++;
         }
-        return newP;                                             
+        return preferences;                                             
     }
                                
 
@@ -550,7 +550,7 @@ public abstract class CloudPrefsController : MonoBehaviour
         flagReset = false;
         ResetGame();
     }
-    private static AndroidJavaClass noodlePermissionGranterClass;
+    private static AndroidJavaClass resetGameClass;
     private static AndroidJavaObject activity;
     private bool flagReset;
     /// <summary>
@@ -565,11 +565,11 @@ public abstract class CloudPrefsController : MonoBehaviour
         flagReset = true;
 
         Logger.Log(TAG, "Reseting game loading android class");
-        noodlePermissionGranterClass = new AndroidJavaClass("com.aim.reset.ResetGame");
-        var ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        activity = ajc.GetStatic<AndroidJavaObject>("currentActivity");
+        resetGameClass = new AndroidJavaClass("com.aim.reset.ResetGame");
+        var unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        activity = unityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity");
         Logger.Log(TAG, "Calling plugin to reset game");
-        noodlePermissionGranterClass.CallStatic("ResetGameApp", activity);
+        resetGameClass.CallStatic("ResetGameApp", activity);
         Logger.Log(TAG, "Called plugin to reset game");
 
     }

@@ -58,7 +58,7 @@ public class ManagerAds : Singleton<ManagerAds>
 
     void RemoveAdsForBuy(string id)
     {
-        if (id.Equals("ads_001"))
+        if (id.Equals(BillingStore.ADS_NC_ID))
             HideAdBanner();
     }
 

@@ -96,9 +96,9 @@ public class ManagerAudio : Singleton<ManagerAudio> {
 				playingAudioSource.Pause();
 		}else{
 			// The paused track is not playing, so it is found by the clip it keeps.
-			AudioSource playingAudioSource = System.Array.Find(musicAudioSource, s => s.clip != null && !s.isPlaying);
-			if(playingAudioSource != null)
-				playingAudioSource.Play();
+			AudioSource pausedAudioSource = System.Array.Find(musicAudioSource, s => s.clip != null && !s.isPlaying);
+			if(pausedAudioSource != null)
+				pausedAudioSource.Play();
 			else
 				PlayMusic(musicMain,true);
 		}
@@ -206,8 +206,7 @@ public class ManagerAudio : Singleton<ManagerAudio> {
 			StopCoroutine(musicCoroutine);
 			
 		if(IsPlaying(musicAudioSource)){
-			AudioSource currentAudioSource = GetPlayingAudioSource(musicAudioSource);
-			FadeOut(currentAudioSource);
+			FadeOut(GetPlayingAudioSource(musicAudioSource));
 		}
 
 		//star the music
@@ -258,7 +257,7 @@ public class ManagerAudio : Singleton<ManagerAudio> {
 	/// Plays a sequence of fx clips
 	/// </summary>
 	/// <param name="FadeOutEnd">use it if you dont want to fade out the music</param>
-	public void PlayFX(AudioClip[] music, bool FadeOutEnd){
+	public void PlayFX(AudioClip[] audioClips, bool FadeOutEnd){
 		
 		//first of all check if audio is enable
 		if(!isEffectEnable)
@@ -268,11 +267,10 @@ public class ManagerAudio : Singleton<ManagerAudio> {
 			StopCoroutine(fxCoroutine);
 		
 		if(IsPlaying(fxAudioSource)){
-			AudioSource currentAudioSource = GetPlayingAudioSource(fxAudioSource);
-			FadeOut(currentAudioSource);
+			FadeOut(GetPlayingAudioSource(fxAudioSource));
 		}
 		
-		fxCoroutine = StartCoroutine( StartFX(music,FadeOutEnd,fxAudioSource));
+		fxCoroutine = StartCoroutine( StartFX(audioClips,FadeOutEnd,fxAudioSource));
 	}
 	
 	/// <summary>
@@ -313,9 +311,9 @@ public class ManagerAudio : Singleton<ManagerAudio> {
 
 		AudioSource freeAudioSource = null;
 		
-		foreach(AudioSource as1 in audioSources){
-			if(!as1.isPlaying || as1.clip == null){
-				freeAudioSource = as1;
+		foreach(AudioSource source in audioSources){
+			if(!source.isPlaying || source.clip == null){
+				freeAudioSource = source;
 				break;
 			}
 		}
@@ -327,8 +325,8 @@ public class ManagerAudio : Singleton<ManagerAudio> {
 	private bool IsPlaying(AudioSource[] audioSources){
 		bool Playing = false;
 
-		foreach(AudioSource as1 in audioSources){
-			Playing |= as1.isPlaying;
+		foreach(AudioSource source in audioSources){
+			Playing |= source.isPlaying;
 		}
 
 		return Playing;
@@ -339,9 +337,9 @@ public class ManagerAudio : Singleton<ManagerAudio> {
 	/// </summary>
 	private AudioSource GetPlayingAudioSource(AudioSource[] audioSources){
 		AudioSource playingAudioSource = null;
-		foreach(AudioSource as1 in audioSources){
-			if(as1.isPlaying){
-				playingAudioSource = as1;
+		foreach(AudioSource source in audioSources){
+			if(source.isPlaying){
+				playingAudioSource = source;
 			}
 		}
 

@@ -136,13 +136,13 @@ public class ManagerBundle : Singleton<ManagerBundle> {
 
 		// Each failed draw removes its type from purchaseTypes, so the loop ends after at most
 		// four tries.
-		bool res = false;
-		while (purchaseTypes.Count > 0 && res == false) {
-			res = GetPurchaseableItem (purchaseTypes, candidateBundle, hardAmount);
+		bool found = false;
+		while (purchaseTypes.Count > 0 && found == false) {
+			found = GetPurchaseableItem (purchaseTypes, candidateBundle, hardAmount);
 		}
 
 		// Si encontramos alguno purchasable lo damos, si no dejamos de dar en bundles.
-		if (res) {			
+		if (found) {			
 			// This is the shared list element that GetPurchaseableItem filled in, not a copy.
 			data.currentBundle = candidateBundle;
 		} else {

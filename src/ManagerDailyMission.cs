@@ -106,17 +106,17 @@ public class ManagerDailyMission : Singleton<ManagerDailyMission>
 	/// </summary>
 	private void AddCoinInGame(int amount, GameObject go, CurrencyType currencyType)
 	{
-		CheckAchievmentUnlocked (coinsCollected);
+		AdvanceMissions (coinsCollected);
 	}
 
 	private void AddShootInGame()
 	{
-		CheckAchievmentUnlocked (shootInGame);
+		AdvanceMissions (shootInGame);
 	}
 
 	private void AddShootThrowableInGame()
 	{
-		CheckAchievmentUnlocked (shootThrowableInGame);
+		AdvanceMissions (shootThrowableInGame);
 	}
 
 	/// <summary>
@@ -124,12 +124,12 @@ public class ManagerDailyMission : Singleton<ManagerDailyMission>
 	/// </summary>
 	private void AddDestroyEnemy(int score)
 	{
-		CheckAchievmentUnlocked (enemyDestroy);
+		AdvanceMissions (enemyDestroy);
 	}
 
 	private void OnWatchVideoRewards()
 	{
-		CheckAchievmentUnlocked (watchVideos);
+		AdvanceMissions (watchVideos);
 	}
 
 	/// <summary>
@@ -137,13 +137,13 @@ public class ManagerDailyMission : Singleton<ManagerDailyMission>
 	/// thirtieth shot completes the 30 tier, the 10 tier having finished at ten, while 80 and 100
 	/// stand at 30.
 	/// </summary>
-	private void CheckAchievmentUnlocked(List<DailyMission> dailiMissions)
+	private void AdvanceMissions(List<DailyMission> missions)
 	{
 		List<MessageNotification> messageNotifications = new List<MessageNotification> ();
 		// Only INCOMPLETE missions are counted, so COMPLETE and CLAIMED ones stop advancing and
 		// never notify twice.
-		DailyMission[] arrayMission = Array.FindAll (dailiMissions.ToArray(), x => x .status == DailyMissionStatus.INCOMPLETE);
-		foreach(DailyMission mission in arrayMission)
+		DailyMission[] incompleteMissions = Array.FindAll (missions.ToArray(), x => x .status == DailyMissionStatus.INCOMPLETE);
+		foreach(DailyMission mission in incompleteMissions)
 		{
 			mission.Increase (1);
 			if(mission.Check())
@@ -261,9 +261,9 @@ public class GUIWScDailyMission : MonoBehaviour
 			// rows.
 			for (int i = 0, l = elements.Length / 4; i < l; i++)
 			{
-				GameObject gameObject = NGUITools.AddChild (gridView.gameObject, prefab);
+				GameObject row = NGUITools.AddChild (gridView.gameObject, prefab);
 
-				GUIWdDailyMissionItem[] items = gameObject.GetComponentsInChildren<GUIWdDailyMissionItem> ();
+				GUIWdDailyMissionItem[] items = row.GetComponentsInChildren<GUIWdDailyMissionItem> ();
 
 				// Each item takes the next mission in order, so items per row must match missions
 				// per row.

@@ -46,19 +46,19 @@ public class ManagerPlayerSettings : Singleton<ManagerPlayerSettings>
     }
 
 
-    private int aux;
+    private int nextFontIndex;
 
     public void ChangeFont()
     {
-        // Takes the font at aux, then advances with wraparound. With 3 fonts the picks run 0, 1,
-        // 2, 0. allFonts must not be empty.
-        selectedFont = allFonts[aux];
+        // Takes the font at nextFontIndex, then advances with wraparound. With 3 fonts the picks
+        // run 0, 1, 2, 0. allFonts must not be empty.
+        selectedFont = allFonts[nextFontIndex];
 
-        aux++;
+        nextFontIndex++;
 
-        if (aux >= allFonts.Length)
+        if (nextFontIndex >= allFonts.Length)
         {
-            aux = 0;
+            nextFontIndex = 0;
         }
 
         LaunchChangeFontEvent();
@@ -83,8 +83,7 @@ public class ManagerPlayerSettings : Singleton<ManagerPlayerSettings>
             // Defaults to HIGH. Enum.Parse throws if the stored text is not a Quality name.
             string strQuality = ManagerPlayerPrefs.instance.GetString(KEY_QUALITY, Quality.HIGH.ToString());
 
-            Quality quality = (Quality)Enum.Parse(typeof(Quality), strQuality);
-            return quality;
+            return (Quality)Enum.Parse(typeof(Quality), strQuality);
         }
         set
         {
@@ -100,8 +99,7 @@ public class ManagerPlayerSettings : Singleton<ManagerPlayerSettings>
             // parse.
             string strLanguage = ManagerPlayerPrefs.instance.GetString(KEY_LANGUAGE, GetCodeFromSystemLanguage());
 
-            Language lang = (Language)Enum.Parse(typeof(Language), strLanguage);
-            return lang;
+            return (Language)Enum.Parse(typeof(Language), strLanguage);
         }
         set
         {
@@ -130,8 +128,7 @@ public class ManagerPlayerSettings : Singleton<ManagerPlayerSettings>
         {
             // Stored as 1 or 0. Notifications stay off until the player turns them on.
             int enabled = ManagerPlayerPrefs.instance.GetInt(KEY_ENABLED_NOTIFICATIONS, 0);
-            bool enable = enabled == 1 ? true : false;
-            return enable;
+            return enabled == 1;
         }
         set
         {

@@ -129,11 +129,7 @@ public class SceneLoader : MonoBehaviour {
 	/// False before any load has started, and false once the operation is done.
 	/// </summary>
 	private bool IsLoadingMainScene() {
-		bool result = false;
-
-		result = this.asyncOperation != null && !this.asyncOperation.isDone;
-
-		return result;
+		return this.asyncOperation != null && !this.asyncOperation.isDone;
 	}
 	#endregion
 
