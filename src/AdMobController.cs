@@ -6,7 +6,7 @@ using UnityEngine;
 /// Wraps the Google Mobile Ads banner, interstitial and rewarded video behind IAds. Ad callbacks
 /// only set flags here; ManagerAds.Update reads and clears them each frame.
 /// </summary>
-public class AdmobController : IAds
+public class AdMobController : IAds
 {
     private string BannerID = "YOUR_ADMOB_BANNER_ID";
     private string IntersticialID = "YOUR_ADMOB_INTERSTITIAL_ID";
@@ -30,7 +30,7 @@ public class AdmobController : IAds
     /// rewarded handlers, so InitVideo and InitVideoIncentived must run before any RequestNewVideo
     /// or RequestNewVideoReward call.
     /// </summary>
-    public AdmobController()
+    public AdMobController()
     {
         this.interstitialBasedEventHandlersSet = false;
         this.rewardBasedEventHandlersSet = false;

@@ -8,11 +8,11 @@ public class AdsController
 {
     private string TAG = "AdsController";
     public IAds customAdsController;
-    public AdmobController admobController;
+    public AdMobController admobController;
 
     public AdsController(GameObject pnInterstitialPurchase, GameObject pnBanner)
     {
-        admobController = new AdmobController();
+        admobController = new AdMobController();
         customAdsController = new CustomAdsController(pnInterstitialPurchase, pnBanner);
     }
 
